@@ -7,7 +7,7 @@ using ImageGear.ART.Forms;
 using ImageGear.Core;
 using ImageGear.Windows.Forms;
 
-namespace ImageGear.ART.Forms
+namespace ImageGear.ART.Forms.Processors.Helpers
 {
 	/// <summary>
 	/// Maps values from the annotation property dialog onto ART marks. Each setter switches on

@@ -227,9 +227,9 @@ namespace ImageGear.ART.Forms
         {
             get
             {
-                // With no processor the getter falls back to PAGE; the constructors read this
-                // value before a processor exists, so new instances start with PAGE.
-                return m_Processor != null ? (ImGearARTInteractionArea)m_Processor.InteractionArea : ImGearARTInteractionArea.PAGE;
+                // With no processor the getter falls back to Image; the constructors read this
+                // value before a processor exists, so new instances start with Image.
+                return m_Processor != null ? (ImGearARTInteractionArea)m_Processor.InteractionArea : ImGearARTInteractionArea.Image;
             }
             set
             {

@@ -1,0 +1,100 @@
+// Stand-in for the imaging SDK's image marks (ImageGear.ART): image, embedded image and image
+// reference, each drawing an image page in its bounds. The real SDK can't be had here; this is
+// written from the library's calls and draws plainly with System.Drawing.
+using System;
+using System.Drawing;
+using System.IO;
+using ImageGear.Core;
+using ImageGear.Display;
+using ImageGear.Formats;
+
+namespace ImageGear.ART
+{
+    /// <summary>The shared part of the image marks: their page and how it is laid out in the bounds.</summary>
+    public abstract class ImGearARTImageBase : ImGearARTMark
+    {
+        internal ImGearPage page;
+        string fileName;
+
+        internal ImGearARTImageBase(ImGearARTMarkType type, IImGearRectangle rect)
+            : base(type, rect)
+        {
+            FitMode = ImGearFitModes.FitToDevice;
+            Orientation = ImGearOrientationModes.E0;
+            AspectRatio = 1;
+        }
+
+        public ImGearAlignmentHModes AlignmentH { get; set; }
+        public ImGearAlignmentVModes AlignmentV { get; set; }
+        public double AspectRatio { get; set; }
+        public ImGearFitModes FitMode { get; set; }
+        public ImGearOrientationModes Orientation { get; set; }
+        public int X { set { SetX(value); } }
+        public int Y { set { SetY(value); } }
+        public int Width { set { SetWidth(value); } }
+        public int Height { set { SetHeight(value); } }
+
+        /// <summary>The image file; setting it loads the file's first page, and no name leaves the mark empty.</summary>
+        internal string File
+        {
+            get { return fileName; }
+            set
+            {
+                fileName = value;
+                page = null;
+                if (string.IsNullOrEmpty(value) || !System.IO.File.Exists(value))
+                    return;
+                using (FileStream stream = new FileStream(value, FileMode.Open, FileAccess.Read))
+                    page = ImGearFileFormats.LoadPage(stream, 0);
+            }
+        }
+
+        internal override void Draw(Graphics graphics)
+        {
+            Rectangle a = Area;
+            if (page == null)
+            {
+                graphics.DrawRectangle(Pens.Gray, a.X, a.Y, a.Width - 1, a.Height - 1);
+                return;
+            }
+            graphics.DrawImage(page.DIB.Bitmap, a);
+        }
+    }
+
+    public class ImGearARTImage : ImGearARTImageBase
+    {
+        public ImGearARTImage(IImGearRectangle rect)
+            : base(ImGearARTMarkType.IMAGE, rect)
+        {
+        }
+
+        public string FileName { get { return File; } set { File = value; } }
+        public ImGearPage Page { get { return page; } }
+    }
+
+    public class ImGearARTImageEmb : ImGearARTImageBase
+    {
+        public ImGearARTImageEmb(IImGearRectangle rect)
+            : base(ImGearARTMarkType.IMAGE_EMBEDDED, rect)
+        {
+        }
+
+        public ImGearPage Page { get { return page; } set { page = value; } }
+    }
+
+    public class ImGearARTImageRef : ImGearARTImageBase
+    {
+        public ImGearARTImageRef(IImGearRectangle rect)
+            : base(ImGearARTMarkType.IMAGE_REFERENCE, rect)
+        {
+        }
+
+        public ImGearARTImageRef(IImGearRectangle rect, string fileName)
+            : this(rect)
+        {
+            File = fileName;
+        }
+
+        public string FileName { get { return File; } set { File = value; } }
+    }
+}
