@@ -2,10 +2,13 @@
 // test makes, an annotator built on the view, the annotator's page given to the view's display,
 // and the view's mouse events handed to the annotator.
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using ImageGear.ART;
 using ImageGear.ART.Forms;
@@ -94,6 +97,33 @@ namespace ImageGear.ART.Forms.Tests
             for (int i = 1; i <= 4; i++)
                 Move(x1 + (x2 - x1) * i / 4, y1 + (y2 - y1) * i / 4, MouseButtons.Left);
             Release(x2, y2);
+        }
+
+        // Where each item of the edit processor's context menu lies below and right of the click.
+        static readonly Dictionary<string, int> menuItemOffsets = new Dictionary<string, int>
+        {
+            { "Cut", 12 }, { "Copy", 31 }, { "Delete", 50 }, { "BringToFront", 75 }, { "SendToBack", 94 }, { "Properties", 119 }, { "Cancel", 144 },
+        };
+
+        /// <summary>
+        /// Right-clicks at (x, y) and picks the named item of the menu that opens. The menu runs
+        /// its own loop until it closes, so the item is clicked with real X input from another
+        /// thread.
+        /// </summary>
+        public void ChooseFromContextMenu(int x, int y, string item)
+        {
+            Point at = View.PointToScreen(new Point(x + 30, y + menuItemOffsets[item]));
+            Thread clicker = new Thread(() =>
+            {
+                Thread.Sleep(700);
+                Process.Start("xdotool", "mousemove " + at.X + " " + at.Y + " click 1").WaitForExit();
+            });
+            clicker.Start();
+            Move(x, y);
+            Press(x, y, MouseButtons.Right);
+            Release(x, y, MouseButtons.Right);
+            clicker.Join();
+            Application.DoEvents();
         }
 
         public void Click(int x, int y)
