@@ -3,6 +3,7 @@
 // The real SDK can't be had here; this is written from the library's calls and draws plainly
 // with System.Drawing.
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using ImageGear.Core;
@@ -47,6 +48,12 @@ namespace ImageGear.ART
             box = null;
             view = null;
             return true;
+        }
+
+        /// <summary>Whether the image point lies on the callout point, kept relative to the mark's corner.</summary>
+        internal static bool OnCallout(ImGearARTCallout callout, ImGearRectangle rect, Point point)
+        {
+            return callout != null && Math.Abs(point.X - rect.Left - callout.X) <= 3 && Math.Abs(point.Y - rect.Top - callout.Y) <= 3;
         }
 
         internal static TextBox Box(string text, string fontName, float fontSize, FontStyle style)
@@ -118,6 +125,11 @@ namespace ImageGear.ART
             Callout = Callout != null ? Callout.Copy() : null;
         }
 
+        internal override bool HitTest(Point point)
+        {
+            return base.HitTest(point) || InPlaceEdit.OnCallout(Callout, rect, point);
+        }
+
         internal override void Draw(Graphics graphics)
         {
             Rectangle a = Area;
@@ -186,6 +198,11 @@ namespace ImageGear.ART
         {
             edit = new InPlaceEdit();
             Callout = Callout != null ? Callout.Copy() : null;
+        }
+
+        internal override bool HitTest(Point point)
+        {
+            return base.HitTest(point) || InPlaceEdit.OnCallout(Callout, rect, point);
         }
 
         internal override void Draw(Graphics graphics)
@@ -365,9 +382,123 @@ namespace ImageGear.ART
         }
     }
 
-    /// <summary>The rich text box of a rich text mark; the RTF toolbar drives it.</summary>
+    /// <summary>
+    /// The rich text box of a rich text mark; the RTF toolbar drives it. Mono's RichTextBox keeps no
+    /// bullets, paragraph indents or character offsets, selects nothing on Find, reads its own RTF
+    /// back (from Rtf or a paste) with one more empty line, and runs plain text together when it is given as RTF; this
+    /// control does those plainly. A bullet is a "· " before the paragraph (Mono writes "•" to RTF
+    /// wrongly); indents and offsets are kept by paragraph and by character, and not drawn.
+    /// </summary>
     public class ImGearARTRichTextControl : RichTextBox
     {
+        const string Bullet = "\u00B7 ";
+        readonly Dictionary<int, int> indents = new Dictionary<int, int>();
+        readonly Dictionary<int, int> offsets = new Dictionary<int, int>();
+
+        public new string Rtf
+        {
+            get { return base.Rtf; }
+            set
+            {
+                if (!value.TrimStart().StartsWith(@"{\rtf"))
+                {
+                    Text = value;
+                    return;
+                }
+                base.Rtf = value;
+                if (Text.EndsWith("\n"))
+                {
+                    Select(TextLength - 1, 1);
+                    SelectedText = string.Empty;
+                }
+            }
+        }
+
+        public new bool SelectionBullet
+        {
+            get { return string.CompareOrdinal(Text, ParagraphStart(SelectionStart), Bullet, 0, Bullet.Length) == 0; }
+            set
+            {
+                int start = SelectionStart, length = SelectionLength, first = ParagraphStart(start), total = TextLength, atFirst = 0;
+                // From the last selected paragraph back, so the earlier starts stay in place.
+                for (int p = ParagraphStart(start + Math.Max(length - 1, 0)); ; p = ParagraphStart(p - 1))
+                {
+                    int before = TextLength;
+                    Select(p, 0);
+                    if (SelectionBullet && !value)
+                        Select(p, Bullet.Length);
+                    if (SelectionBullet != value)
+                        SelectedText = value ? Bullet : string.Empty;
+                    if (p == first)
+                    {
+                        atFirst = TextLength - before;
+                        break;
+                    }
+                }
+                // The selection keeps its text.
+                Select(Math.Max(start + atFirst, first), length + TextLength - total - atFirst);
+            }
+        }
+
+        public new int SelectionIndent
+        {
+            get { return Kept(indents, Paragraph(SelectionStart)); }
+            set
+            {
+                for (int p = Paragraph(SelectionStart); p <= Paragraph(SelectionStart + SelectionLength); p++)
+                    indents[p] = value;
+            }
+        }
+
+        public new int SelectionCharOffset
+        {
+            get { return Kept(offsets, SelectionStart); }
+            set
+            {
+                for (int i = SelectionStart; i < SelectionStart + Math.Max(SelectionLength, 1); i++)
+                    offsets[i] = value;
+            }
+        }
+
+        public new void Paste()
+        {
+            int length = TextLength - SelectionLength + Clipboard.GetText().Length;
+            base.Paste();
+            if (TextLength == length + 1 && SelectionStart < TextLength && Text[SelectionStart] == '\n')
+            {
+                Select(SelectionStart, 1);
+                SelectedText = string.Empty;
+            }
+        }
+
+        public new int Find(string str, int start, RichTextBoxFinds options)
+        {
+            int at = base.Find(str, start, options);
+            if (at >= 0)
+                Select(at, str.Length);
+            return at;
+        }
+
+        int ParagraphStart(int index)
+        {
+            return index <= 0 ? 0 : Text.LastIndexOf('\n', Math.Min(index, TextLength) - 1) + 1;
+        }
+
+        int Paragraph(int index)
+        {
+            int n = 0;
+            for (int i = 0; i < Math.Min(index, TextLength); i++)
+                if (Text[i] == '\n')
+                    n++;
+            return n;
+        }
+
+        static int Kept(Dictionary<int, int> values, int key)
+        {
+            int value;
+            values.TryGetValue(key, out value);
+            return value;
+        }
     }
 
     public class ImGearARTRichText : ImGearARTMark
