@@ -57,7 +57,39 @@ namespace ImageGear.ART
                 graphics.DrawRectangle(Pens.Gray, a.X, a.Y, a.Width - 1, a.Height - 1);
                 return;
             }
-            graphics.DrawImage(page.DIB.Bitmap, a);
+            System.Drawing.Drawing2D.GraphicsState state = graphics.Save();
+            graphics.IntersectClip(a);
+            graphics.DrawImage(page.DIB.Bitmap, Placement(a));
+            graphics.Restore(state);
+        }
+
+        /// <summary>
+        /// Where the page lies in the area: scaled by the fit mode (the whole page, the width, the
+        /// height, or one image pixel to one pixel), then placed by the alignment; the area clips it.
+        /// </summary>
+        internal RectangleF Placement(Rectangle a)
+        {
+            float width = page.DIB.Width, height = page.DIB.Height, scale;
+            switch (FitMode)
+            {
+                case ImGearFitModes.FitToWidth:
+                    scale = a.Width / width;
+                    break;
+                case ImGearFitModes.FitToHeight:
+                    scale = a.Height / height;
+                    break;
+                case ImGearFitModes.ActualSize:
+                    scale = 1;
+                    break;
+                default:
+                    scale = Math.Min(a.Width / width, a.Height / height);
+                    break;
+            }
+            width *= scale;
+            height *= scale;
+            // Left, Center and Right are 0x00, 0x10 and 0x20; Top, Center and Bottom are 0, 1 and 2.
+            return new RectangleF(a.X + (a.Width - width) * ((int)AlignmentH >> 4) / 2,
+                a.Y + (a.Height - height) * (int)AlignmentV / 2, width, height);
         }
     }
 

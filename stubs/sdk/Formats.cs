@@ -8,10 +8,23 @@ namespace ImageGear.Formats
 {
     public static class ImGearFileFormats
     {
-        /// <summary>Reads page pageNumber (a frame of a multi-page TIFF or GIF) of an image stream.</summary>
+        /// <summary>
+        /// Reads page pageNumber (a frame of a multi-page TIFF or GIF) of an image stream; a stream
+        /// that holds no image raises an ImGearException.
+        /// </summary>
         public static ImGearPage LoadPage(Stream stream, int pageNumber)
         {
-            using (Image image = Image.FromStream(stream))
+            Image image;
+            try
+            {
+                image = Image.FromStream(stream);
+            }
+            catch (System.ArgumentException)
+            {
+                ImGearException.ThrowError(ImGearErrorCodes.ERR_BAD_PARAMETER, "The stream holds no image that can be read.");
+                throw;
+            }
+            using (image)
             {
                 if (pageNumber > 0)
                     image.SelectActiveFrame(System.Drawing.Imaging.FrameDimension.Page, pageNumber);
