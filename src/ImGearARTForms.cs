@@ -710,6 +710,7 @@ namespace ImageGear.ART.Forms
             m_Processor.HotSpotAction = oldProcessor.HotSpotAction;
             m_Processor.ButtonAction = oldProcessor.ButtonAction;
             m_Processor.InteractionArea = oldProcessor.InteractionArea;
+            m_Processor.AggregateSelect = oldProcessor.AggregateSelect;
         }
 
         private Processors.ImGearARTProcessor m_Processor = null;
