@@ -596,6 +596,26 @@ namespace ImageGear.ART
             get { return Width; }
         }
 
+        /// <summary>A click hits the drawn curve, not the straight lines between its points.</summary>
+        internal override bool HitTest(Point point)
+        {
+            Point[] p = DrawPoints;
+            if (p.Length < 2)
+                return base.HitTest(point);
+            using (GraphicsPath path = new GraphicsPath())
+            {
+                path.AddCurve(p, Tension);
+                path.Flatten();
+                Point[] curve = Array.ConvertAll(path.PathPoints, Point.Round);
+                for (int i = 0; i + 1 < curve.Length; i++)
+                {
+                    if (Paint.Distance(point, curve[i], curve[i + 1]) <= LineWidth / 2.0 + 1)
+                        return true;
+                }
+                return false;
+            }
+        }
+
         internal override void Draw(Graphics graphics)
         {
             Point[] p = DrawPoints;
