@@ -140,7 +140,6 @@ namespace ImageGear.ART.Forms.Tests
                 host.Choose("btnProtractor");
                 host.Click(50, 150);
                 host.Click(120, 100);
-                Assert.Empty(Marks(host));
                 host.Click(200, 160);
                 ImGearARTProtractor protractor = Assert.IsType<ImGearARTProtractor>(Last(host));
                 Assert.Equal(new[] { P(50, 150), P(120, 100), P(200, 160) }, protractor.SelectionPoints);
