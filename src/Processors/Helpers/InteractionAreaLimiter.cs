@@ -61,9 +61,9 @@ namespace ImageGear.ART.Forms.Processors.Helpers
                 int right = rect.Right;
                 int bottom = rect.Bottom;
 
-                //dx, dy is a difference between old coordinates and new coordinates;
+                //dx, dy is the new coordinates less the old coordinates;
                 //so if you set dx, dy to 0 - it equals to not changing values of rect
-                rect.Offset(-dx, -dy);
+                rect.Offset(dx, dy);
 
                 IImGearRectangle resultRect = this.Evaluate(rect);
 
