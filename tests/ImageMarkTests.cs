@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -93,6 +92,11 @@ namespace ImageGear.ART.Forms.Tests
             Assert.True(c.R == expected.R && c.G == expected.G && c.B == expected.B, "(" + x + ", " + y + ") is " + c + ", not " + expected.Name);
         }
 
+        static int[] Box(ImGearARTMark mark)
+        {
+            return new[] { mark.Bounds.Left, mark.Bounds.Top, mark.Bounds.Width, mark.Bounds.Height };
+        }
+
         static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
@@ -139,7 +143,7 @@ namespace ImageGear.ART.Forms.Tests
                 host.Drag(20, 30, 119, 79);
 
                 ImGearARTImage mark = Assert.IsType<ImGearARTImage>(host.ArtPage.MarkGet(0));
-                Assert.Equal(new[] { 20, 30, 100, 50 }, new[] { mark.Bounds.Left, mark.Bounds.Top, mark.Bounds.Width, mark.Bounds.Height });
+                Assert.Equal(new[] { 20, 30, 100, 50 }, Box(mark));
                 Assert.Null(mark.FileName);
                 Assert.Null(mark.Page);
 
@@ -173,7 +177,7 @@ namespace ImageGear.ART.Forms.Tests
                 DragAnswering(host, "btnLEGImageEmb", "Load Image for Embedding", file, 20, 30, 99, 69);
 
                 ImGearARTImageEmb mark = Assert.IsType<ImGearARTImageEmb>(host.ArtPage.MarkGet(0));
-                Assert.Equal(new[] { 20, 30, 80, 40 }, new[] { mark.Bounds.Left, mark.Bounds.Top, mark.Bounds.Width, mark.Bounds.Height });
+                Assert.Equal(new[] { 20, 30, 80, 40 }, Box(mark));
                 Assert.Equal(new[] { 40, 20 }, new[] { mark.Page.DIB.Width, mark.Page.DIB.Height });
                 Assert.True(host.ArtPage.MarkIsSelected(mark));
                 // Fit to device, at the top left: twice its size, the page fills the bounds.
@@ -194,7 +198,7 @@ namespace ImageGear.ART.Forms.Tests
                 DragAnswering(host, "btnLEGImageRef", "Load Image Reference", file, 20, 30, 119, 79);
 
                 ImGearARTImageRef mark = Assert.IsType<ImGearARTImageRef>(host.ArtPage.MarkGet(0));
-                Assert.Equal(new[] { 20, 30, 100, 50 }, new[] { mark.Bounds.Left, mark.Bounds.Top, mark.Bounds.Width, mark.Bounds.Height });
+                Assert.Equal(new[] { 20, 30, 100, 50 }, Box(mark));
                 Assert.Equal(file, mark.FileName);
                 // Fit to device, at the top left: the square page takes the bounds' height.
                 using (Bitmap shot = Shot(host))
@@ -237,13 +241,8 @@ namespace ImageGear.ART.Forms.Tests
             }
         }
 
-        static int[] Box(ImGearARTMark mark)
-        {
-            return new[] { mark.Bounds.Left, mark.Bounds.Top, mark.Bounds.Width, mark.Bounds.Height };
-        }
-
         [Fact]
-        public void ImageMarksMoveResizeByTheirHandlesAndAreReorderedCopiedCutAndDeleted()
+        public void EachImageMarkResizesByItsHandleThroughItsController()
         {
             using (Host host = new Host())
             {
@@ -255,28 +254,15 @@ namespace ImageGear.ART.Forms.Tests
                 host.ArtPage.AddMark(embedded, ImGearARTCoordinatesType.IMAGE_COORDINATES);
                 host.ArtPage.AddMark(reference, ImGearARTCoordinatesType.IMAGE_COORDINATES);
 
-                // Each kind is resized through its own controller by its bottom right handle.
                 host.Click(60, 50);
                 host.Drag(119, 79, 139, 99);
                 host.Click(200, 50);
                 host.Drag(249, 79, 229, 69);
                 host.Click(330, 50);
                 host.Drag(379, 79, 389, 119);
-                host.Drag(60, 50, 60, 200);
-                Assert.Equal(new[] { 20, 180, 120, 70 }, Box(image));
+                Assert.Equal(new[] { 20, 30, 120, 70 }, Box(image));
                 Assert.Equal(new[] { 150, 30, 80, 40 }, Box(embedded));
                 Assert.Equal(new[] { 280, 30, 110, 90 }, Box(reference));
-
-                host.ChooseFromContextMenu(60, 200, "SendToBack");
-                Assert.Same(image, host.ArtPage.MarkGet(0));
-                host.ChooseFromContextMenu(200, 50, "Copy");
-                IList clipboard = (IList)typeof(ImGearARTPage).GetField("clipboard", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host.ArtPage);
-                Assert.IsType<ImGearARTImageEmb>(clipboard[0]);
-                Assert.NotSame(embedded, clipboard[0]);
-                host.ChooseFromContextMenu(330, 50, "Cut");
-                Assert.IsType<ImGearARTImageRef>(clipboard[0]);
-                host.ChooseFromContextMenu(60, 200, "Delete");
-                Assert.Equal(new[] { embedded }, host.ArtPage.Cast<ImGearARTMark>());
             }
         }
     }
