@@ -211,17 +211,15 @@ namespace ImageGear.ART.Forms.Tests
         }
 
         [Fact]
-        public void CancellingTheFileDialogOfEitherToolCreatesNoMarkAndEndsTheCreation()
+        public void CancellingTheFileDialogOfEitherToolCreatesNoMark()
         {
             using (Host host = new Host(ImGearARTToolBarModes.ART20))
             {
                 DragAnswering(host, "btnLEGImageEmb", "Load Image for Embedding", null, 20, 30, 119, 79);
                 Assert.Empty(host.ArtPage.Cast<ImGearARTMark>());
-                Assert.Equal(ImGearARTMarkType.UNKNOWN, host.Annotator.ToolBar.Button);
 
                 DragAnswering(host, "btnLEGImageRef", "Load Image Reference", null, 20, 30, 119, 79);
                 Assert.Empty(host.ArtPage.Cast<ImGearARTMark>());
-                Assert.Equal(ImGearARTMarkType.UNKNOWN, host.Annotator.ToolBar.Button);
             }
         }
 

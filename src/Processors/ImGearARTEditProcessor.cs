@@ -1026,13 +1026,6 @@ namespace ImageGear.ART.Forms.Processors
                                 else
                                 {
                                     markToCreate = currentMarkController.CreateMark(filteredPoints, cd);
-                                    // A controller that gives no mark (its file dialog was
-                                    // cancelled) ends the creation.
-                                    if (markToCreate == null)
-                                    {
-                                        SetAction(ImGearARTFormsAction.NONE, 0);
-                                        pageView.Update();
-                                    }
                                 }
                             }
                             else
