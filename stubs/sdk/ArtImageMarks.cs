@@ -69,7 +69,9 @@ namespace ImageGear.ART
         }
 
         public string FileName { get { return File; } set { File = value; } }
-        public ImGearPage Page { get { return page; } }
+
+        /// <summary>The page the mark shows; a host may give it a page of its own, such as a vector page.</summary>
+        public ImGearPage Page { get { return page; } set { page = value; } }
     }
 
     public class ImGearARTImageEmb : ImGearARTImageBase

@@ -79,8 +79,11 @@ namespace ImageGear.ART
                 marks.Insert(0, mark);
         }
 
+        /// <summary>Removes the mark; an applied encryption mark gives the page its pixels back first.</summary>
         public void MarkRemove(ImGearARTMark mark)
         {
+            if (mark is ImGearARTEncryption)
+                ((ImGearARTEncryption)mark).Decrypt();
             marks.Remove(mark);
             selected.Remove(mark);
         }

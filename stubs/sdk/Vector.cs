@@ -3,6 +3,7 @@
 // written from the library's calls.
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using ImageGear.Core;
 
 namespace ImageGear.Vector
@@ -23,10 +24,17 @@ namespace ImageGear.Vector
 
     public class ImGearVectPage : ImGearPage
     {
-        internal ImGearVectPage(ImGearDIB dib, ImGearVectorData vectorData)
-            : base(dib)
+        /// <summary>
+        /// A page of a scene with the given views, for a host to give an image mark; its DIB is a
+        /// plain grey image of the given size, since nothing is rendered in 3D.
+        /// </summary>
+        public ImGearVectPage(int width, int height, params ImGearVectorView[] views)
+            : base(new ImGearDIB(new Bitmap(width, height), new ImGearResolution(0, 1, 0, 1, ImGearResolutionUnits.NO_ABS)))
         {
-            VectorData = vectorData;
+            using (Graphics g = Graphics.FromImage(DIB.Bitmap))
+                g.Clear(Color.Gainsboro);
+            VectorData = new ImGearVectorData();
+            VectorData.views.AddRange(views);
         }
 
         public ImGearVectorData VectorData { get; private set; }
@@ -56,7 +64,7 @@ namespace ImageGear.Vector
         float[] matrix = { 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1 };
         ImGearVectorColor background;
 
-        internal ImGearVectorView(string name, float focus)
+        public ImGearVectorView(string name, float focus)
         {
             this.name = name;
             Focus = focus;
