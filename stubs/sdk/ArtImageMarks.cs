@@ -57,8 +57,28 @@ namespace ImageGear.ART
                 graphics.DrawRectangle(Pens.Gray, a.X, a.Y, a.Width - 1, a.Height - 1);
                 return;
             }
-            graphics.DrawImage(page.DIB.Bitmap, a);
+            // The image is turned to its orientation, its width stretched by its aspect ratio, then
+            // fitted into the bounds and placed there by its alignments.
+            using (Bitmap image = (Bitmap)page.DIB.Bitmap.Clone())
+            {
+                image.RotateFlip(turns[(int)Orientation - 1]);
+                double w = image.Width * (AspectRatio > 0 ? AspectRatio : 1), h = image.Height;
+                double scale = FitMode == ImGearFitModes.FitToWidth ? a.Width / w : FitMode == ImGearFitModes.FitToHeight ? a.Height / h
+                    : FitMode == ImGearFitModes.ActualSize ? 1 : Math.Min(a.Width / w, a.Height / h);
+                int width = (int)Math.Round(w * scale), height = (int)Math.Round(h * scale);
+                Region clip = graphics.Clip;
+                graphics.SetClip(a);
+                graphics.DrawImage(image, a.Left + (a.Width - width) * ((int)AlignmentH >> 4) / 2, a.Top + (a.Height - height) * (int)AlignmentV / 2, width, height);
+                graphics.Clip = clip;
+            }
         }
+
+        // The turn and flip of each orientation, in the order of ImGearOrientationModes' values 1..8.
+        static readonly RotateFlipType[] turns =
+        {
+            RotateFlipType.RotateNoneFlipNone, RotateFlipType.RotateNoneFlipX, RotateFlipType.Rotate180FlipNone, RotateFlipType.Rotate180FlipX,
+            RotateFlipType.Rotate270FlipX, RotateFlipType.Rotate90FlipNone, RotateFlipType.Rotate90FlipX, RotateFlipType.Rotate270FlipNone,
+        };
     }
 
     public class ImGearARTImage : ImGearARTImageBase

@@ -433,13 +433,19 @@ namespace ImageGear.ART
             return new Font(string.IsNullOrEmpty(name) ? "Arial" : name, size > 0 ? size : 10, style);
         }
 
-        internal static void Text(Graphics graphics, string text, string fontName, float fontSize, FontStyle style, IImGearRGBQuad color, Rectangle area)
+        internal static void Text(Graphics graphics, string text, string fontName, float fontSize, FontStyle style, IImGearRGBQuad color, Rectangle area, StringFormat format = null)
         {
             if (string.IsNullOrEmpty(text))
                 return;
             using (Font font = MakeFont(fontName, fontSize, style))
             using (SolidBrush brush = new SolidBrush(ToColor(color ?? new ImGearRGBQuad(0, 0, 0), 255)))
-                graphics.DrawString(text, font, brush, area);
+                graphics.DrawString(text, font, brush, area, format ?? StringFormat.GenericDefault);
+        }
+
+        /// <summary>The text of a file, where text names one that exists; else the text itself.</summary>
+        internal static string FileText(string text)
+        {
+            return !string.IsNullOrEmpty(text) && System.IO.File.Exists(text) ? System.IO.File.ReadAllText(text) : text;
         }
 
         /// <summary>The distance from a point to the segment a-b.</summary>

@@ -132,8 +132,15 @@ namespace ImageGear.ART
                 Paint.Fill(graphics, new ImGearRGBQuad(128, 128, 128), Opacity, new Rectangle(a.X + 3, a.Y + 3, a.Width, a.Height), false);
             Paint.Fill(graphics, FillColor, Opacity, a, false);
             Paint.Frame(graphics, Border, 255, a, false);
+            // The text is laid out by its alignments; a text of type TextFile names the file to show.
+            StringFormat format = new StringFormat
+            {
+                Alignment = (StringAlignment)((int)AlignmentH >> 4),
+                LineAlignment = (StringAlignment)AlignmentV,
+            };
             if (!edit.Editing)
-                Paint.Text(graphics, Text, FontName, FontSize, FontStyleART, TextColor, a);
+                Paint.Text(graphics, TextType == ImGearARTTextType.TextFile ? Paint.FileText(Text) : Text, FontName, FontSize, FontStyleART, TextColor, a, format);
+            format.Dispose();
             if (Pin != null)
             {
                 bool right = Pin.Alignment == ImGearARTPinAlignment.RightTop || Pin.Alignment == ImGearARTPinAlignment.RightBottom;
@@ -304,7 +311,12 @@ namespace ImageGear.ART
         internal override void Draw(Graphics graphics)
         {
             if (!edit.Editing)
-                Paint.Text(graphics, Text, FontName, FontSize, FontStyleART, TextColor, Area);
+                Paint.Text(graphics, Shown, FontName, FontSize, FontStyleART, TextColor, Area);
+        }
+
+        internal virtual string Shown
+        {
+            get { return Text; }
         }
     }
 
@@ -313,6 +325,12 @@ namespace ImageGear.ART
         public ImGearARTTextFromFile(IImGearRectangle rect, string text, IImGearRGBQuad textColor, string fontName, float fontSize, ImGearARTFontStyles fontStyle)
             : base(ImGearARTMarkType.TEXT_FROM_FILE, rect, text, textColor, fontName, fontSize, fontStyle)
         {
+        }
+
+        /// <summary>Its text names a file, whose text it shows.</summary>
+        internal override string Shown
+        {
+            get { return Paint.FileText(Text); }
         }
     }
 
