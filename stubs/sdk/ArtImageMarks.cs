@@ -57,20 +57,52 @@ namespace ImageGear.ART
                 graphics.DrawRectangle(Pens.Gray, a.X, a.Y, a.Width - 1, a.Height - 1);
                 return;
             }
-            // The image is turned to its orientation, its width stretched by its aspect ratio, then
-            // fitted into the bounds and placed there by its alignments.
+            System.Drawing.Drawing2D.GraphicsState state = graphics.Save();
+            graphics.IntersectClip(a);
+            // The page is drawn turned to the mark's orientation.
             using (Bitmap image = (Bitmap)page.DIB.Bitmap.Clone())
             {
                 image.RotateFlip(turns[(int)Orientation - 1]);
-                double w = image.Width * (AspectRatio > 0 ? AspectRatio : 1), h = image.Height;
-                double scale = FitMode == ImGearFitModes.FitToWidth ? a.Width / w : FitMode == ImGearFitModes.FitToHeight ? a.Height / h
-                    : FitMode == ImGearFitModes.ActualSize ? 1 : Math.Min(a.Width / w, a.Height / h);
-                int width = (int)Math.Round(w * scale), height = (int)Math.Round(h * scale);
-                Region clip = graphics.Clip;
-                graphics.SetClip(a);
-                graphics.DrawImage(image, a.Left + (a.Width - width) * ((int)AlignmentH >> 4) / 2, a.Top + (a.Height - height) * (int)AlignmentV / 2, width, height);
-                graphics.Clip = clip;
+                graphics.DrawImage(image, Placement(a));
             }
+            graphics.Restore(state);
+        }
+
+        /// <summary>
+        /// Where the page lies in the area: turned by the orientation and stretched by the aspect
+        /// ratio, scaled by the fit mode (the whole page, the width, the height, or one image pixel
+        /// to one pixel), then placed by the alignment; the area clips it.
+        /// </summary>
+        internal RectangleF Placement(Rectangle a)
+        {
+            // The page's width is stretched by the aspect ratio; a quarter turn (orientations 5 to 8) swaps its sides.
+            float width = page.DIB.Width * (float)(AspectRatio > 0 ? AspectRatio : 1), height = page.DIB.Height, scale;
+            if ((int)Orientation >= (int)ImGearOrientationModes.E270H)
+            {
+                scale = width;
+                width = height;
+                height = scale;
+            }
+            switch (FitMode)
+            {
+                case ImGearFitModes.FitToWidth:
+                    scale = a.Width / width;
+                    break;
+                case ImGearFitModes.FitToHeight:
+                    scale = a.Height / height;
+                    break;
+                case ImGearFitModes.ActualSize:
+                    scale = 1;
+                    break;
+                default:
+                    scale = Math.Min(a.Width / width, a.Height / height);
+                    break;
+            }
+            width *= scale;
+            height *= scale;
+            // Left, Center and Right are 0x00, 0x10 and 0x20; Top, Center and Bottom are 0, 1 and 2.
+            return new RectangleF(a.X + (a.Width - width) * ((int)AlignmentH >> 4) / 2,
+                a.Y + (a.Height - height) * (int)AlignmentV / 2, width, height);
         }
 
         // The turn and flip of each orientation, in the order of ImGearOrientationModes' values 1..8.
