@@ -59,17 +59,30 @@ namespace ImageGear.ART
             }
             System.Drawing.Drawing2D.GraphicsState state = graphics.Save();
             graphics.IntersectClip(a);
-            graphics.DrawImage(page.DIB.Bitmap, Placement(a));
+            // The page is drawn turned to the mark's orientation.
+            using (Bitmap image = (Bitmap)page.DIB.Bitmap.Clone())
+            {
+                image.RotateFlip(turns[(int)Orientation - 1]);
+                graphics.DrawImage(image, Placement(a));
+            }
             graphics.Restore(state);
         }
 
         /// <summary>
-        /// Where the page lies in the area: scaled by the fit mode (the whole page, the width, the
-        /// height, or one image pixel to one pixel), then placed by the alignment; the area clips it.
+        /// Where the page lies in the area: turned by the orientation and stretched by the aspect
+        /// ratio, scaled by the fit mode (the whole page, the width, the height, or one image pixel
+        /// to one pixel), then placed by the alignment; the area clips it.
         /// </summary>
         internal RectangleF Placement(Rectangle a)
         {
-            float width = page.DIB.Width, height = page.DIB.Height, scale;
+            // The page's width is stretched by the aspect ratio; a quarter turn (orientations 5 to 8) swaps its sides.
+            float width = page.DIB.Width * (float)(AspectRatio > 0 ? AspectRatio : 1), height = page.DIB.Height, scale;
+            if ((int)Orientation >= (int)ImGearOrientationModes.E270H)
+            {
+                scale = width;
+                width = height;
+                height = scale;
+            }
             switch (FitMode)
             {
                 case ImGearFitModes.FitToWidth:
@@ -91,6 +104,13 @@ namespace ImageGear.ART
             return new RectangleF(a.X + (a.Width - width) * ((int)AlignmentH >> 4) / 2,
                 a.Y + (a.Height - height) * (int)AlignmentV / 2, width, height);
         }
+
+        // The turn and flip of each orientation, in the order of ImGearOrientationModes' values 1..8.
+        static readonly RotateFlipType[] turns =
+        {
+            RotateFlipType.RotateNoneFlipNone, RotateFlipType.RotateNoneFlipX, RotateFlipType.Rotate180FlipNone, RotateFlipType.Rotate180FlipX,
+            RotateFlipType.Rotate270FlipX, RotateFlipType.Rotate90FlipNone, RotateFlipType.Rotate90FlipX, RotateFlipType.Rotate270FlipNone,
+        };
     }
 
     public class ImGearARTImage : ImGearARTImageBase
