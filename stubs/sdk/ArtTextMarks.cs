@@ -56,6 +56,16 @@ namespace ImageGear.ART
             return callout != null && Math.Abs(point.X - rect.Left - callout.X) <= 3 && Math.Abs(point.Y - rect.Top - callout.Y) <= 3;
         }
 
+        /// <summary>Draws the callout's line from the middle of the mark to its point, kept relative to the mark's corner.</summary>
+        internal static void DrawCallout(Graphics graphics, ImGearARTCallout callout, ImGearRectangle rect)
+        {
+            if (callout == null)
+                return;
+            Point tip = new Point(rect.Left + callout.X, rect.Top + callout.Y);
+            using (Pen pen = callout.Line != null ? Paint.MakePen(callout.Line.Color, callout.Line.Width, callout.Line.Style, 255) : new Pen(Color.Black))
+                graphics.DrawLine(pen, new Point(rect.Left + rect.Width / 2, rect.Top + rect.Height / 2), tip);
+        }
+
         internal static TextBox Box(string text, string fontName, float fontSize, FontStyle style)
         {
             return new TextBox { Multiline = true, AcceptsReturn = true, Text = text ?? string.Empty, Font = Paint.MakeFont(fontName, fontSize, style) };
@@ -133,13 +143,7 @@ namespace ImageGear.ART
         internal override void Draw(Graphics graphics)
         {
             Rectangle a = Area;
-            if (Callout != null)
-            {
-                // The callout point is kept relative to the mark's top-left corner.
-                Point tip = new Point(rect.Left + Callout.X, rect.Top + Callout.Y);
-                using (Pen pen = Callout.Line != null ? Paint.MakePen(Callout.Line.Color, Callout.Line.Width, Callout.Line.Style, 255) : new Pen(Color.Black))
-                    graphics.DrawLine(pen, new Point(a.Left + a.Width / 2, a.Top + a.Height / 2), tip);
-            }
+            InPlaceEdit.DrawCallout(graphics, Callout, rect);
             if (BorderShading)
                 Paint.Fill(graphics, new ImGearRGBQuad(128, 128, 128), Opacity, new Rectangle(a.X + 3, a.Y + 3, a.Width, a.Height), false);
             Paint.Fill(graphics, FillColor, Opacity, a, false);
@@ -215,12 +219,7 @@ namespace ImageGear.ART
         internal override void Draw(Graphics graphics)
         {
             Rectangle a = Area;
-            if (Callout != null)
-            {
-                Point tip = new Point(rect.Left + Callout.X, rect.Top + Callout.Y);
-                using (Pen pen = Callout.Line != null ? Paint.MakePen(Callout.Line.Color, Callout.Line.Width, Callout.Line.Style, 255) : new Pen(Color.Black))
-                    graphics.DrawLine(pen, new Point(a.Left + a.Width / 2, a.Top + a.Height / 2), tip);
-            }
+            InPlaceEdit.DrawCallout(graphics, Callout, rect);
             Paint.Fill(graphics, new ImGearRGBQuad(255, 255, 255), 255, a, false);
             graphics.DrawRectangle(Pens.Black, a.X, a.Y, a.Width - 1, a.Height - 1);
             if (!edit.Editing)
