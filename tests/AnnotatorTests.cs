@@ -268,11 +268,20 @@ namespace ImageGear.ART.Forms.Tests
                     Assert.IsType<ImGearARTRectangle>(first.MarkGet(0));
                     Assert.Equal(ImGearARTMarkType.UNKNOWN, annotator.ToolBar.Button);
 
+                    // The tool is chosen before the swap; the new page's drag still shows its preview.
+                    ToolButtonOf(annotator, "btnEllipse").PerformClick();
                     ImGearARTPage second = new ImGearARTPage();
                     annotator.Page = second;
                     host.View.Display.ARTPage = second;
-                    ToolButtonOf(annotator, "btnEllipse").PerformClick();
-                    host.Drag(200, 130, 299, 179);
+                    host.Move(200, 130);
+                    host.Press(200, 130);
+                    host.Move(299, 179, MouseButtons.Left);
+                    using (Bitmap view = new Bitmap(host.View.Width, host.View.Height))
+                    {
+                        host.View.DrawToBitmap(view, new Rectangle(Point.Empty, view.Size));
+                        Assert.Contains(Enumerable.Range(200, 100), x => view.GetPixel(x, 155).ToArgb() != Color.White.ToArgb());
+                    }
+                    host.Release(299, 179);
                     Assert.Same(second, annotator.Page);
                     Assert.IsType<ImGearARTEllipse>(second.MarkGet(0));
                     Assert.Equal(1, first.Cast<ImGearARTMark>().Count());

@@ -134,7 +134,7 @@ namespace ImageGear.ART.Forms.Tests
         }
 
         [Fact]
-        public void ImageToolDrawsAnEmptyMarkThatShowsTheFileNamedInThePropertyDialogByFitModeAndAlignment()
+        public void ImageToolDrawsAnEmptyMarkThatShowsTheFileNamedInThePropertyDialogByFitModeAndAlignmentAndKeepsItEmbedded()
         {
             string file = WriteImage(20, 10, ImageFormat.Png);
             using (Host host = new Host())
@@ -153,9 +153,13 @@ namespace ImageGear.ART.Forms.Tests
                     Field<ComboBox>(dialog, "comboImageFitMode").SelectedIndex = 3;
                     Field<ComboBox>(dialog, "comboImageAlign").SelectedIndex = 1;
                     Field<ComboBox>(dialog, "comboImageAlign2").SelectedIndex = 2;
+                    Assert.Equal(file, mark.FileName);
+                    // Embed, on the File tab, clears the name; the mark keeps the picture.
+                    Field<TabControl>(dialog, "tabAttrs").SelectedTab = Field<TabPage>(dialog, "tabFile");
+                    Field<Button>(dialog, "btnFileAction").PerformClick();
                 });
 
-                Assert.Equal(file, mark.FileName);
+                Assert.Null(mark.FileName);
                 Assert.Equal(20, mark.Page.DIB.Width);
                 // Actual size, centred and at the bottom: the 20 x 10 image lies at (60, 70).
                 using (Bitmap shot = Shot(host))

@@ -262,7 +262,7 @@ namespace ImageGear.ART.Forms.Tests
         }
 
         [Fact]
-        public void Show3DToolbarOpensOnlyForVectorPagesKeepsOnePerMarkAndClosesForAnyOtherMark()
+        public void Show3DToolbarOpensOnlyForVectorPagesKeepsOnePerMarkAndClosesForAnotherImageMark()
         {
             using (Host host = new Host())
             {
@@ -291,7 +291,10 @@ namespace ImageGear.ART.Forms.Tests
                 ImGearART3DToolBar third = Assert.Single(OpenToolbars(host));
                 Assert.NotSame(second, third);
 
+                // A mark of another kind is acted on and leaves the toolbar; another image mark closes it.
                 host.Click(320, 30);
+                Assert.Same(third, Assert.Single(OpenToolbars(host)));
+                host.Click(30, 30);
                 Assert.Empty(OpenToolbars(host));
             }
         }

@@ -320,10 +320,6 @@ namespace ImageGear.ART.Forms.Processors
             // branches that need MouseUp or MouseMove to see it.
             ImGearARTMark currentMark = Page.MarkGet(ret);
 
-            // A click on another kind of mark closes the 3D toolbar too.
-            if (currentMark.Type != ImGearARTMarkType.Image3D)
-                Show3DToolbar(null);
-
             if (currentMark.Type == ImGearARTMarkType.Audio)
             {
                 Sound.Play((currentMark as ImGearARTAudio).FileName);

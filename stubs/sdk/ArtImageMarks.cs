@@ -34,15 +34,20 @@ namespace ImageGear.ART
         public int Width { set { SetWidth(value); } }
         public int Height { set { SetHeight(value); } }
 
-        /// <summary>The image file; setting it loads the file's first page, and no name leaves the mark empty.</summary>
+        /// <summary>
+        /// The image file; setting it loads the file's first page, and a file that doesn't exist leaves the
+        /// mark empty. Clearing the name keeps the page, which the mark then holds alone.
+        /// </summary>
         internal string File
         {
             get { return fileName; }
             set
             {
                 fileName = value;
+                if (string.IsNullOrEmpty(value))
+                    return;
                 page = null;
-                if (string.IsNullOrEmpty(value) || !System.IO.File.Exists(value))
+                if (!System.IO.File.Exists(value))
                     return;
                 using (FileStream stream = new FileStream(value, FileMode.Open, FileAccess.Read))
                     page = ImGearFileFormats.LoadPage(stream, 0);
