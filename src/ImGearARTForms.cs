@@ -201,7 +201,8 @@ namespace ImageGear.ART.Forms
             set
             {
                 m_Processor.Page = value;
-                // The processor's Page setter completes it, so a fresh one goes on with the new page, as after a mode change.
+                // The processor's Page setter completes it, so a fresh one goes on with the new
+                // page, as after a mode change.
                 Mode = m_Mode;
             }
         }
