@@ -3771,9 +3771,9 @@ namespace ImageGear.ART.Forms
 
 		private void txtImageAspect_TextChanged(object sender, System.EventArgs e)
 		{
-			// Only empty and negative input is rejected here. Double.Parse still throws on other
-			// non-numeric text.
-			if (txtImageAspect.Text == "" || txtImageAspect.Text.StartsWith("-"))
+			// Empty, negative and other non-numeric input is rejected here.
+			double aspect;
+			if (txtImageAspect.Text == "" || txtImageAspect.Text.StartsWith("-") || !Double.TryParse(txtImageAspect.Text, out aspect))
 			{
 				txtImageAspect.SelectAll();
 				MessageBox.Show("Invalid format! Must be positive integer value.", "Input Error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -4233,9 +4233,10 @@ namespace ImageGear.ART.Forms
 								ruler.AspectNumeratorY = converter.AspectNumeratorY;
 								ruler.AspectDenominatorX = converter.AspectDenominatorX;
 								ruler.AspectDenominatorY = converter.AspectDenominatorY;
-								// The label is set to the bare abbreviation, without the "%d "
-								// prefix that the setup code strips when reading it.
-								ruler.Label = unit.Abbreviation;
+								// The label is "%d " and the abbreviation: the mark shows its
+								// measured value in place of %d, and the setup code strips the
+								// prefix when reading it.
+								ruler.Label = "%d " + unit.Abbreviation;
 								break;
 							case ImGearARTMarkType.ART_MARK_POLYRULER:
 								ImGearARTPolyRuler polyRuler = (ImGearARTPolyRuler)this.m_Mark;
@@ -4243,7 +4244,7 @@ namespace ImageGear.ART.Forms
 								polyRuler.AspectNumeratorY = converter.AspectNumeratorY;
 								polyRuler.AspectDenominatorX = converter.AspectDenominatorX;
 								polyRuler.AspectDenominatorY = converter.AspectDenominatorY;
-								polyRuler.Label = unit.Abbreviation;
+								polyRuler.Label = "%d " + unit.Abbreviation;
 								break;
 						}
 					}

@@ -90,7 +90,7 @@ namespace ImageGear.ART.Forms
 			m_RTFControl.SelectionChanged += new System.EventHandler(this.RTFControl_SelectionChanged);
 
 			//fill fonts
-			InstalledFontCollection fonts = new InstalledFontCollection();
+			using (InstalledFontCollection fonts = new InstalledFontCollection())
 			// These names are what UpdateFontsView looks up with SelectionFont.Name, so both must
 			// use the same naming.
 			foreach (FontFamily family in fonts.Families)
@@ -124,7 +124,7 @@ namespace ImageGear.ART.Forms
 			m_RTFControl.SelectionChanged += new System.EventHandler(this.RTFControl_SelectionChanged);
 
 			//fill fonts
-			InstalledFontCollection fonts = new InstalledFontCollection();
+			using (InstalledFontCollection fonts = new InstalledFontCollection())
 			foreach (FontFamily family in fonts.Families)
 				comboFonts.Items.Add(family.GetName(0));
 
@@ -625,9 +625,9 @@ namespace ImageGear.ART.Forms
 
 		#region File
 		/// <summary>
-		/// The whole file is read as UTF-8 text and assigned as Rtf. Any exception, including the
-		/// file being opened elsewhere under FileShare.None, is swallowed and leaves input empty,
-		/// and that empty string is still assigned.
+		/// The whole file is read as UTF-8 text and assigned as Rtf, or as plain text when it is not
+		/// RTF. A file that can't be read, for example one opened elsewhere, is reported and leaves
+		/// the document as it was.
 		/// </summary>
 		private void menuFileOpen_Click(object sender, System.EventArgs e) 
 		{
@@ -648,20 +648,33 @@ namespace ImageGear.ART.Forms
 						{
 							byte[] bFile = new byte[1024];
 							System.Text.UTF8Encoding temp = new System.Text.UTF8Encoding(true);
+							// One decoder for all chunks keeps a character split between two chunks whole.
+							System.Text.Decoder decoder = temp.GetDecoder();
+							char[] cFile = new char[temp.GetMaxCharCount(bFile.Length)];
 
 							int nRead;
 							while ((nRead = s.Read(bFile, 0, bFile.Length)) > 0) 
 							{
-								input += temp.GetString(bFile, 0, nRead);
+								input += new string(cFile, 0, decoder.GetChars(bFile, 0, nRead, cFile, 0));
 							}
 						}
 					}
 				}   
-				catch (Exception)
+				catch (Exception ex)
 				{ 
+					MessageBox.Show(ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					return;
 				}
 
-				m_RTFControl.Rtf = input;
+				try 
+				{
+					m_RTFControl.Rtf = input;
+				}
+				catch (ArgumentException)
+				{
+					// Not RTF, as a file taken through All Files may be: it is loaded as plain text.
+					m_RTFControl.Text = input;
+				}
 				// Loading replaces the text without a selection change of our own, so the toolbar
 				// state is refreshed by hand.
 				RTFControl_SelectionChanged(sender, e);
@@ -701,8 +714,9 @@ namespace ImageGear.ART.Forms
 		{
 			FontDialog dlg = new FontDialog();
 			// The dialog starts from the selection's family and size with the style reset to
-			// Regular.
-			dlg.Font = new System.Drawing.Font(m_RTFControl.SelectionFont, System.Drawing.FontStyle.Regular);
+			// Regular; a selection that mixes fonts leaves the dialog's own font.
+			if (m_RTFControl.SelectionFont != null)
+				dlg.Font = new System.Drawing.Font(m_RTFControl.SelectionFont, System.Drawing.FontStyle.Regular);
 			if (dlg.ShowDialog()	== DialogResult.OK) 
 				m_RTFControl.SelectionFont = dlg.Font;
 
@@ -738,10 +752,8 @@ namespace ImageGear.ART.Forms
 
 		private void menuEditDelete_Click(object sender, System.EventArgs e) 
 		{
-			// Delete is done as Cut, so the removed text also lands on the clipboard. ClearUndo
-			// then empties the whole undo history, not only this step.
-			m_RTFControl.Cut();
-			m_RTFControl.ClearUndo();
+			// The clipboard is left alone, and the deletion can be undone.
+			m_RTFControl.SelectedText = "";
 		}
 
 		private void menuEditSelectAll_Click(object sender, System.EventArgs e) 
@@ -751,11 +763,11 @@ namespace ImageGear.ART.Forms
 
 		/// <summary>
 		/// Searches from one past the given position so a repeated find moves beyond the current
-		/// match. Find returns -1 when nothing is found.
+		/// match, but not past the end of the text. Find returns -1 when nothing is found.
 		/// </summary>
 		int FindProc(InputBox Dlg, int StartPos)
 		{
-			return m_RTFControl.Find(Dlg.DlgText, StartPos + 1, RichTextBoxFinds.None);
+			return m_RTFControl.Find(Dlg.DlgText, Math.Min(StartPos + 1, m_RTFControl.TextLength), RichTextBoxFinds.None);
 		}
 
 		private void menuEditFind_Click(object sender, System.EventArgs e) 
@@ -826,16 +838,17 @@ namespace ImageGear.ART.Forms
 			//font
 			if (m_RTFControl.SelectionFont != null) 
 			{
-				// Setting SelectedIndex here raises the combo's SelectedIndexChanged handler,
-				// which sets SelectionFont again and calls this method once more. It settles
-				// because the event fires only when the index actually changes. A font name not in
+				// The combos only show the selection's font here, so their SelectedIndexChanged
+				// handlers leave the text alone while m_UpdatingView is set. A font name not in
 				// the list gives -1, which clears the combo.
+				m_UpdatingView = true;
 				comboFonts.SelectedIndex = comboFonts.Items.IndexOf(m_RTFControl.SelectionFont.Name);
 				// The size is rounded to the nearest whole point to match the int items: 10.5
 				// becomes 11 and is found, while 13 is not listed and gives -1. After superscript,
 				// 12 becomes 8 and is found; 11 becomes 7.33, rounds to 7 and is not found.
 				comboSizes.SelectedIndex = comboSizes.Items.IndexOf(
 					(int)(m_RTFControl.SelectionFont.Size + 0.5));
+				m_UpdatingView = false;
 
 				if (m_RTFControl.SelectionFont.Bold) 
 				{
@@ -973,6 +986,8 @@ namespace ImageGear.ART.Forms
 
 		private void comboFonts_SelectedIndexChanged(object sender, System.EventArgs e) 
 		{
+			if (m_UpdatingView)
+				return;
 			// Falls back to 10 points and Regular when the selection mixes fonts.
 			float fFontSize			= (m_RTFControl.SelectionFont == null) ? 10 : m_RTFControl.SelectionFont.Size;
 			System.Drawing.FontStyle fFontStyle	= (m_RTFControl.SelectionFont == null) ? System.Drawing.FontStyle.Regular : m_RTFControl.SelectionFont.Style;
@@ -997,6 +1012,8 @@ namespace ImageGear.ART.Forms
 
 		private void comboSizes_SelectedIndexChanged(object sender, System.EventArgs e) 
 		{
+			if (m_UpdatingView)
+				return;
 			float fFontSize			= (m_RTFControl.SelectionFont == null) ? 10 : m_RTFControl.SelectionFont.Size;
 			System.Drawing.FontStyle fFontStyle	= (m_RTFControl.SelectionFont == null) ? System.Drawing.FontStyle.Regular : m_RTFControl.SelectionFont.Style;
 			m_RTFControl.SelectionFont = new System.Drawing.Font(comboFonts.Text, (comboSizes.Text == "")? fFontSize : int.Parse(comboSizes.Text), fFontStyle);
@@ -1006,14 +1023,15 @@ namespace ImageGear.ART.Forms
 
 		private void btnB_Click(object sender, System.EventArgs e) 
 		{
-			System.Drawing.FontStyle style = m_RTFControl.SelectionFont.Style;
+			float fFontSize			= (m_RTFControl.SelectionFont == null) ? 10 : m_RTFControl.SelectionFont.Size;
+			System.Drawing.FontStyle style = (m_RTFControl.SelectionFont == null) ? System.Drawing.FontStyle.Regular : m_RTFControl.SelectionFont.Style;
 			// Subtracting the Bold value clears the flag only because this branch knows the bit is
 			// set.
-			if (m_RTFControl.SelectionFont.Bold)
+			if ((style & System.Drawing.FontStyle.Bold) != 0)
 				style -= (int) System.Drawing.FontStyle.Bold;
 			else
 				style |= (System.Drawing.FontStyle) System.Drawing.FontStyle.Bold;
-			m_RTFControl.SelectionFont = new System.Drawing.Font(comboFonts.Text, (comboSizes.Text == "")? m_RTFControl.SelectionFont.Size : int.Parse(comboSizes.Text), style);
+			m_RTFControl.SelectionFont = new System.Drawing.Font(comboFonts.Text, (comboSizes.Text == "")? fFontSize : int.Parse(comboSizes.Text), style);
 
 			UpdateFontsView();
 		}
@@ -1021,8 +1039,8 @@ namespace ImageGear.ART.Forms
 		private void btnI_Click(object sender, System.EventArgs e) 
 		{
 			float fFontSize			= (m_RTFControl.SelectionFont == null) ? 10 : m_RTFControl.SelectionFont.Size;
-			System.Drawing.FontStyle fFontStyle	= m_RTFControl.SelectionFont.Style;
-			if (m_RTFControl.SelectionFont.Italic)
+			System.Drawing.FontStyle fFontStyle	= (m_RTFControl.SelectionFont == null) ? System.Drawing.FontStyle.Regular : m_RTFControl.SelectionFont.Style;
+			if ((fFontStyle & System.Drawing.FontStyle.Italic) != 0)
 				fFontStyle -= (int) System.Drawing.FontStyle.Italic;
 			else
 				fFontStyle |= (System.Drawing.FontStyle) System.Drawing.FontStyle.Italic;
@@ -1044,24 +1062,26 @@ namespace ImageGear.ART.Forms
 
 		private void btnS_Click(object sender, System.EventArgs e) 
 		{
-			System.Drawing.FontStyle style = m_RTFControl.SelectionFont.Style;
-			if (m_RTFControl.SelectionFont.Strikeout)
+			float fFontSize			= (m_RTFControl.SelectionFont == null) ? 10 : m_RTFControl.SelectionFont.Size;
+			System.Drawing.FontStyle style = (m_RTFControl.SelectionFont == null) ? System.Drawing.FontStyle.Regular : m_RTFControl.SelectionFont.Style;
+			if ((style & System.Drawing.FontStyle.Strikeout) != 0)
 				style -= (int) System.Drawing.FontStyle.Strikeout;
 			else
 				style |= System.Drawing.FontStyle.Strikeout;
-			m_RTFControl.SelectionFont = new System.Drawing.Font(comboFonts.Text, (comboSizes.Text == "")? m_RTFControl.SelectionFont.Size : int.Parse(comboSizes.Text), style);
+			m_RTFControl.SelectionFont = new System.Drawing.Font(comboFonts.Text, (comboSizes.Text == "")? fFontSize : int.Parse(comboSizes.Text), style);
 
 			UpdateFontsView();
 		}
 
 		private void btnU_Click(object sender, System.EventArgs e) 
 		{
-			System.Drawing.FontStyle style = m_RTFControl.SelectionFont.Style;
-			if (m_RTFControl.SelectionFont.Underline)
+			float fFontSize			= (m_RTFControl.SelectionFont == null) ? 10 : m_RTFControl.SelectionFont.Size;
+			System.Drawing.FontStyle style = (m_RTFControl.SelectionFont == null) ? System.Drawing.FontStyle.Regular : m_RTFControl.SelectionFont.Style;
+			if ((style & System.Drawing.FontStyle.Underline) != 0)
 				style -= (int) System.Drawing.FontStyle.Underline;
 			else
 				style |= System.Drawing.FontStyle.Underline;
-			m_RTFControl.SelectionFont = new System.Drawing.Font(comboFonts.Text, (comboSizes.Text == "")? m_RTFControl.SelectionFont.Size : int.Parse(comboSizes.Text), style);
+			m_RTFControl.SelectionFont = new System.Drawing.Font(comboFonts.Text, (comboSizes.Text == "")? fFontSize : int.Parse(comboSizes.Text), style);
 
 			UpdateFontsView();
 		}
@@ -1109,6 +1129,9 @@ namespace ImageGear.ART.Forms
 
 		private void menuFormatSuperScript_Click(object sender, System.EventArgs e)
 		{
+			// A selection that mixes fonts has no one size to scale, so it is left as it is.
+			if (m_RTFControl.SelectionFont == null)
+				return;
 			// Any nonzero offset, whether superscript or subscript, is reset to 0 and enlarged. So
 			// this on subscript text returns it to normal rather than making it superscript.
 			if (m_RTFControl.SelectionCharOffset == 0)
@@ -1130,6 +1153,9 @@ namespace ImageGear.ART.Forms
 
 		private void menuFormatSubScript_Click(object sender, System.EventArgs e)
 		{
+			// A selection that mixes fonts has no one size to scale, so it is left as it is.
+			if (m_RTFControl.SelectionFont == null)
+				return;
 			if (m_RTFControl.SelectionCharOffset == 0)
 			{
 				m_RTFControl.SelectionCharOffset = RTF_SUBSCRIPT_OFFSET;
@@ -1156,5 +1182,7 @@ namespace ImageGear.ART.Forms
 
 		// The rich text control being edited
 		private ImGearARTRichTextControl m_RTFControl = null;
+		// Set while UpdateFontsView shows the selection's font in the combos
+		private bool m_UpdatingView = false;
 	}
 }

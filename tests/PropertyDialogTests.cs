@@ -75,7 +75,7 @@ namespace ImageGear.ART.Forms.Tests
         }
 
         /// <summary>The texts a form shows: its controls' and, as Mono's message box draws its own, its string fields.</summary>
-        static string Said(Form form)
+        internal static string Said(Form form)
         {
             IEnumerable<object> fields = form.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(form));
             return string.Join("|", form.Controls.Cast<Control>().Select(c => c.Text).Concat(fields.OfType<string>()));
@@ -272,7 +272,7 @@ namespace ImageGear.ART.Forms.Tests
                 DoubleClick(host, 95, 80);
                 Check();
                 // 300 dots per inch are 118 whole pixels per centimetre: 180.28 * 50 / (127 * 118).
-                Assert.Equal("in", ruler.Label);
+                Assert.Equal("%d in", ruler.Label);
                 Assert.Equal("0.60 in", ruler.Measure);
             }
         }
@@ -288,7 +288,7 @@ namespace ImageGear.ART.Forms.Tests
                 WhenDialogOpen(dialog =>
                 {
                     TextBox aspect = Get<TextBox>(dialog, "txtImageAspect");
-                    foreach (string typed in new[] { "", "-2" })
+                    foreach (string typed in new[] { "", "-2", "x" })
                     {
                         WhenOpen(f => f.Text == "Input Error", message =>
                         {
@@ -305,7 +305,7 @@ namespace ImageGear.ART.Forms.Tests
                 });
                 DoubleClick(host, 60, 50);
                 Check();
-                Assert.Equal(2, messages.Count);
+                Assert.Equal(3, messages.Count);
                 Assert.All(messages, m => Assert.Contains("Invalid format! Must be positive integer value.", m));
             }
         }

@@ -233,23 +233,24 @@ namespace ImageGear.ART.Forms.Tests
                 control.Select(0, 3);
                 menu("menuEditDelete");
                 Assert.Equal("two", control.Text);
-                Assert.False(control.CanUndo);
+                Assert.True(control.CanUndo);
 
                 control.Text = "one two one two";
-                control.Select(0, 0);
+                control.Select(control.TextLength, 0);
                 List<int> found = new List<int>();
                 WhenShown(f => f is InputBox, box =>
                 {
                     Field<TextBox>(box, "txtText").Text = "two";
                     for (int i = 0; i < 4; i++)
                     {
-                        Field<Button>(box, "btnOK").PerformClick();
-                        found.Add(control.SelectedText == "two" ? control.SelectionStart : -1);
+                        Exception thrown = Xunit.Record.Exception(() => Field<Button>(box, "btnOK").PerformClick());
+                        found.Add(thrown != null ? -2 : control.SelectedText == "two" ? control.SelectionStart : -1);
                     }
                     box.Close();
                 });
                 menu("menuEditFind");
-                Assert.Equal(new[] { 4, 12, 12, 4 }, found);
+                // From the end nothing is found, and the next find starts over.
+                Assert.Equal(new[] { -1, 4, 12, 12 }, found);
 
                 string rtfFile = Path.GetTempFileName() + ".rtf", textFile = Path.GetTempFileName() + ".txt";
                 AnswerFileDialog(rtfFile);
@@ -265,6 +266,20 @@ namespace ImageGear.ART.Forms.Tests
                 Assert.Equal("first line\nsecond line", control.Text);
                 AnswerFileDialog(rtfFile);
                 menu("menuFileOpen");
+                Assert.Equal("one two one two", control.Text);
+                // A file that can't be read is reported and leaves the text as it was.
+                string said = null;
+                using (File.Open(rtfFile, FileMode.Open, FileAccess.Read, FileShare.None))
+                {
+                    AnswerFileDialog(rtfFile);
+                    WhenShown(f => !(f is ImGearARTRTFToolBar) && f.Text == bar.Text, message =>
+                    {
+                        said = PropertyDialogTests.Said(message);
+                        message.Close();
+                    });
+                    menu("menuFileOpen");
+                }
+                Assert.Contains("Sharing violation", said);
                 Assert.Equal("one two one two", control.Text);
                 File.Delete(rtfFile);
                 File.Delete(textFile);
@@ -369,7 +384,36 @@ namespace ImageGear.ART.Forms.Tests
                 fonts.SelectedItem = other;
                 Assert.Equal(new object[] { other, 12f, FontStyle.Italic | FontStyle.Underline }, new object[] { control.SelectionFont.Name, control.SelectionFont.Size, control.SelectionFont.Style });
                 control.Select(control.TextLength - 4, 4);
-                Assert.Equal(new object[] { plain.Name, plain.Style, 0 }, new object[] { control.SelectionFont.Name, control.SelectionFont.Style, control.SelectionCharOffset });
+                Assert.Equal(new object[] { plain.Name, plain.Size, plain.Style, 0 }, new object[] { control.SelectionFont.Name, control.SelectionFont.Size, control.SelectionFont.Style, control.SelectionCharOffset });
+
+                // A selection that mixes fonts has no SelectionFont: each style button sets its
+                // style on all of it, the script buttons leave it, and the font dialog opens.
+                Action mix = () =>
+                {
+                    control.Text = "alpha beta";
+                    control.Select(0, 5);
+                    control.SelectionFont = new Font(plain, FontStyle.Bold);
+                    control.Select(0, 10);
+                    Assert.Null(control.SelectionFont);
+                };
+                foreach (var press in new[] { Tuple.Create("btnB", FontStyle.Bold), Tuple.Create("btnI", FontStyle.Italic), Tuple.Create("btnS", FontStyle.Strikeout), Tuple.Create("btnU", FontStyle.Underline) })
+                {
+                    mix();
+                    Press(bar, press.Item1);
+                    Assert.Equal(press.Item2, control.SelectionFont.Style);
+                }
+                mix();
+                Press(bar, "btnSuperScript", "btnSubScript");
+                Assert.Equal(0, control.SelectionCharOffset);
+                Assert.Null(control.SelectionFont);
+                bool shown = false;
+                WhenShown(f => f.Text == "Font", dialog =>
+                {
+                    shown = true;
+                    dialog.Close();
+                });
+                Field<MenuItem>(bar, "menuFormatFont").PerformClick();
+                Assert.True(shown);
             }
         }
     }

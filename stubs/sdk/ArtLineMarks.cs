@@ -155,7 +155,7 @@ namespace ImageGear.ART
             Opacity = 255;
             FontName = "Arial";
             FontSize = 10;
-            Label = "px";
+            Label = "%d px";
             Precision = 2;
             StartLineLength = EndLineLength = 10;
         }
@@ -191,14 +191,14 @@ namespace ImageGear.ART
             get { return Width; }
         }
 
-        /// <summary>The measured length, in the unit that the aspect ratios give.</summary>
+        /// <summary>The label with the measured length, in the unit that the aspect ratios give, in place of %d.</summary>
         internal string Measure
         {
             get
             {
                 Point[] p = DrawPoints;
                 double length = LineParts.Length(p[0], p[1], aspectNumeratorX, aspectDenominatorX, aspectNumeratorY, aspectDenominatorY);
-                return Math.Round(length, Math.Max(0, Math.Min(15, Precision))).ToString("F" + Math.Max(0, Math.Min(15, Precision))) + " " + Label;
+                return Label.Replace("%d", Math.Round(length, Math.Max(0, Math.Min(15, Precision))).ToString("F" + Math.Max(0, Math.Min(15, Precision))));
             }
         }
 
@@ -638,7 +638,7 @@ namespace ImageGear.ART
             Opacity = 255;
             FontName = "Arial";
             FontSize = 10;
-            Label = "px";
+            Label = "%d px";
             Precision = 2;
             StartLineLength = EndLineLength = 10;
         }
@@ -678,7 +678,7 @@ namespace ImageGear.ART
             get { return Width; }
         }
 
-        /// <summary>The measured length of the whole path, in the unit that the aspect ratios give.</summary>
+        /// <summary>The label with the measured length of the whole path, in the unit that the aspect ratios give, in place of %d.</summary>
         internal string Measure
         {
             get
@@ -687,7 +687,7 @@ namespace ImageGear.ART
                 double length = 0;
                 for (int i = 0; i + 1 < p.Length; i++)
                     length += LineParts.Length(p[i], p[i + 1], aspectNumeratorX, aspectDenominatorX, aspectNumeratorY, aspectDenominatorY);
-                return Math.Round(length, Math.Max(0, Math.Min(15, Precision))).ToString("F" + Math.Max(0, Math.Min(15, Precision))) + " " + Label;
+                return Label.Replace("%d", Math.Round(length, Math.Max(0, Math.Min(15, Precision))).ToString("F" + Math.Max(0, Math.Min(15, Precision))));
             }
         }
 

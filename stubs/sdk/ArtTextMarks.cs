@@ -417,11 +417,9 @@ namespace ImageGear.ART
             get { return base.Rtf; }
             set
             {
+                // As the platform's rich text box, which takes RTF only.
                 if (!value.TrimStart().StartsWith(@"{\rtf"))
-                {
-                    Text = value;
-                    return;
-                }
+                    throw new ArgumentException("File format is not valid.");
                 base.Rtf = value;
                 if (Text.EndsWith("\n"))
                 {
@@ -490,6 +488,8 @@ namespace ImageGear.ART
 
         public new int Find(string str, int start, RichTextBoxFinds options)
         {
+            if (start < 0 || start > TextLength)
+                throw new ArgumentOutOfRangeException("start");
             int at = base.Find(str, start, options);
             if (at >= 0)
                 Select(at, str.Length);
