@@ -360,10 +360,11 @@ namespace ImageGear.ART.Forms
 
 			// The corners are converted into the view's coordinates so the test matches the
 			// on-screen mouse position under any rotation or flip.
+			using (Graphics graphics = markControllerData.Annotator.PageView.CreateGraphics())
 			markControllerData.Annotator.Page.ConvertCoordinates(
 				markControllerData.Annotator.PageView, 
 				markControllerData.Annotator.PageView.Display, 
-				markControllerData.Annotator.PageView.CreateGraphics(),
+				graphics,
 				ImGearCoordConvModes.Default, 
 				imageGearPoints);
 
@@ -552,7 +553,7 @@ namespace ImageGear.ART.Forms
 			ImGearPoint[] imageGearPoints = ToArray(points);
 			// Width and height are both inclusive of the end pixel (+1), so two points at the same
 			// spot draw a 1x1 rectangle. At least two points are required.
-			Pen pen = new Pen(MarkColor);
+			using (Pen pen = new Pen(MarkColor))
 			gr.DrawRectangle(
 				pen,
 				Math.Min(imageGearPoints[0].X, imageGearPoints[1].X),
@@ -569,7 +570,7 @@ namespace ImageGear.ART.Forms
 			// inclusive size.
 			ImGearPoint[] imageGearPoints = ToArray(points);
 			// Update Brush to Default Mark color 
-			SolidBrush br = new SolidBrush(MarkColor);
+			using (SolidBrush br = new SolidBrush(MarkColor))
 			gr.FillRectangle(
 				br,
 				Math.Min(imageGearPoints[0].X, imageGearPoints[1].X),
@@ -637,10 +638,11 @@ namespace ImageGear.ART.Forms
 			imageGearPoints[15].X = bounds.Right + markControllerData.ClickPrecision;
 			imageGearPoints[15].Y = bounds.Bottom + markControllerData.ClickPrecision;
 			// Convert these points to current Display and Page Orientation
+			using (Graphics graphics = markControllerData.Annotator.PageView.CreateGraphics())
 			markControllerData.Annotator.Page.ConvertCoordinates(
 				markControllerData.Annotator.PageView, 
 				markControllerData.Annotator.PageView.Display, 
-				markControllerData.Annotator.PageView.CreateGraphics(),
+				graphics,
 				ImGearCoordConvModes.Default, 
 				imageGearPoints);
 			// Sort converted points from smallest to largest

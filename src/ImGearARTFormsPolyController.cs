@@ -111,6 +111,7 @@ namespace ImageGear.ART.Forms
                 // The closing segment goes from the last point back to the first.
                 gr.DrawLine(pen, gp1[points.Length - 1], gp1[0]);
             }
+            pen.Dispose();
         }
     }
 } // END OF ImGearARTFormsPolyController.cs

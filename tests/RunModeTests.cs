@@ -271,6 +271,7 @@ namespace ImageGear.ART.Forms.Tests
                 VectorImage(host, 10, 100, new ImGearVectorView("A", 1));
                 VectorImage(host, 220, 100, new ImGearVectorView("B", 1));
                 Add(host, new ImGearARTHotSpot(new ImGearRectangle(300, 10, 50, 50), new ImGearRGBQuad(255, 0, 0), 128));
+                Add(host, new ImGearARTButton(new ImGearRectangle(380, 10, 50, 30), "Go"));
                 host.Annotator.Mode = ImGearARTModes.RUN;
 
                 host.Click(30, 30);
@@ -291,9 +292,13 @@ namespace ImageGear.ART.Forms.Tests
                 ImGearART3DToolBar third = Assert.Single(OpenToolbars(host));
                 Assert.NotSame(second, third);
 
-                // A mark of another kind is acted on and leaves the toolbar; another image mark closes it.
+                // A mark of another kind is acted on and leaves the toolbar; empty space or another image mark closes it.
                 host.Click(320, 30);
+                host.Click(400, 20);
                 Assert.Same(third, Assert.Single(OpenToolbars(host)));
+                host.Click(450, 350);
+                Assert.Empty(OpenToolbars(host));
+                host.Click(50, 150);
                 host.Click(30, 30);
                 Assert.Empty(OpenToolbars(host));
             }

@@ -343,6 +343,17 @@ namespace ImageGear.ART.Forms.Tests
                 Assert.Equal(-1, data.PointId);
                 controller.Resize(mark, new ImGearPoint(199, 129), data);
                 Assert.Equal(new[] { 60, 60, 140, 70, 190, -20 }, state());
+
+                // Over a point that lies on a corner the point is grabbed; once the callout is gone, the corner is.
+                controller.ManageCursor(mark, new ImGearPoint(250, 40), data);
+                controller.Resize(mark, new ImGearPoint(199, 129), data);
+                controller.ManageCursor(mark, new ImGearPoint(199, 129), data);
+                Assert.Equal(new object[] { Cursors.Hand, 0 }, new object[] { data.Cursor, data.PointId });
+                callout.SetValue(mark, null);
+                controller.ManageCursor(mark, new ImGearPoint(199, 129), data);
+                Assert.Equal(new object[] { Cursors.SizeNWSE, -1 }, new object[] { data.Cursor, data.PointId });
+                controller.Resize(mark, new ImGearPoint(209, 139), data);
+                Assert.Equal(150, mark.Bounds.Width);
             }
         }
 

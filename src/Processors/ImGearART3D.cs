@@ -252,8 +252,7 @@ namespace ImageGear.ART.Forms.Processors
         {
             set
             {
-                // Unlike the base setter, this skips Complete and only closes any 3D toolbar,
-                // because currentMark is not yet null at this point.
+                // Unlike the base setter, this skips Complete and only closes any 3D toolbar.
                 artPage = value;
                 Show3DToolbar(null);
             }
@@ -373,8 +372,9 @@ namespace ImageGear.ART.Forms.Processors
             if (m_3DToolBar != null)
             {
                 // A toolbar the user has hidden, or one that belongs to another mark, is thrown
-                // away so it can be built again.
-                if (m_3DToolBar.Visible == false || Mark != currentMark)
+                // away so it can be built again; with no mark any toolbar is closed, even when
+                // currentMark has since been cleared.
+                if (m_3DToolBar.Visible == false || Mark == null || Mark != currentMark)
                 {
                     m_3DToolBar.Close();
                     m_3DToolBar = null;

@@ -56,13 +56,13 @@ namespace ImageGear.ART.Forms.Processors
             get { return currentMark; }
             // Any assignment, even of the same mark or of null, first ends an in-place edit on the
             // outgoing text mark and reports TEXT_EDIT to the host. Assigning null is how the
-            // other handlers close an edit. For rich text, the RTF toolbar is hidden before
+            // other handlers close an edit. For rich text, the RTF toolbar is closed before
             // EndEdit.
             set
             {
                 if (currentMark is ImGearARTRichText)
                 {
-                    if (null != m_RTFToolBar) m_RTFToolBar.Hide();
+                    if (null != m_RTFToolBar) m_RTFToolBar.Close();
                     ((ImGearARTRichText)CurMark).EndEdit(pageView);
                     if (null != ToolBar.NotifyModifyMark)
                     ToolBar.NotifyModifyMark(artPage, CurMark, ImGearARTModifyReason.TEXT_EDIT);
@@ -600,6 +600,7 @@ namespace ImageGear.ART.Forms.Processors
                     Math.Min(inputPoints[0].Y, inputPoints[1].Y),
                     Math.Abs(inputPoints[1].X - inputPoints[0].X) + 1,
                     Math.Abs(inputPoints[1].Y - inputPoints[0].Y) + 1);
+                selPen.Dispose();
             }
         }
 

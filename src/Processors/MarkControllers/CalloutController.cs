@@ -48,8 +48,11 @@ namespace ImageGear.ART.Forms.Processors.MarkControllers
 					markControllerData.PointId = -1;
 				}
 			}
-			// Runs again after PointId is set, so the base cursor logic sees the chosen handle.
-			base.ManageCursor(mark, mousePoint, markControllerData);
+			else //no callout: grow/shrink entire mark
+				markControllerData.PointId = -1;
+			// Runs again only when no callout handle is chosen, so the Hand cursor over it stays.
+			if (markControllerData.PointId == -1)
+				base.ManageCursor(mark, mousePoint, markControllerData);
 		}
 
 		public override ImGearARTMark CreateMark(IEnumerable<ImGearPoint> points, ImGearARTFormsCreateMarkData createData)

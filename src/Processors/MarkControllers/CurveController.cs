@@ -38,16 +38,14 @@ namespace ImageGear.ART.Forms.Processors.MarkControllers
 
         private static void DrawCurve(Graphics gr, ImGearPoint[] points)
         {
-            // The Pen is a GDI+ resource and must be disposed. If DrawCurve throws, it is not
-            // disposed, because there is no using block.
-            Pen pen = new Pen(MarkColor);
             global::System.Drawing.Point[] pts = new global::System.Drawing.Point[points.Length];
             int i = 0;
             foreach (ImGearPoint point in points)
                 pts[i++] = new global::System.Drawing.Point(point.X, point.Y);
-            // Graphics.DrawCurve throws ArgumentException when given fewer than two points.
-            gr.DrawCurve(pen, pts);
-            pen.Dispose();
+            // Graphics.DrawCurve throws ArgumentException when given fewer than two points; the
+            // Pen, a GDI+ resource, is disposed then too.
+            using (Pen pen = new Pen(MarkColor))
+                gr.DrawCurve(pen, pts);
         }
     }
 }

@@ -40,6 +40,7 @@ namespace ImageGear.ART.Forms.Processors.MarkControllers
                 // before that happens. FileMode.Open throws if the file is missing.
                 using (FileStream stream = new FileStream(openDialog.FileName, FileMode.Open))
                 {
+                    openDialog.Dispose();
                     // Only the first page of the file (index 0) is embedded.
                     ImGearPage page = ImGearFileFormats.LoadPage(stream, 0);
 

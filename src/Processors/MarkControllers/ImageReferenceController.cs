@@ -21,10 +21,11 @@ namespace ImageGear.ART.Forms.Processors.MarkControllers
       openDlg.DefaultExt = "*.*";
       openDlg.FilterIndex = 1;
       openDlg.RestoreDirectory = true;
-      // Cancelling the dialog yields no mark; only that branch disposes the dialog.
+      // Cancelling the dialog yields no mark.
       if (openDlg.ShowDialog() == DialogResult.OK)
       {
         ImGearARTImageRef imageRef = new ImGearARTImageRef(r, openDlg.FileName);
+        openDlg.Dispose();
         // The reference takes its orientation from the page, so it lines up with how the page is
         // shown.
         imageRef.Orientation = GetHorizontalOrientation(createData.Annotator.Page.Orientation.Value);

@@ -33,6 +33,7 @@ namespace ImageGear.ART.Forms.Processors.MarkControllers
 				draw_list[i++] = new Point(pt.X, pt.Y);
 			}
 			previewData.Graphics.DrawLines(pen, draw_list);
+			pen.Dispose();
 		}
 
 		public override ImGearARTMark CreateMark(IEnumerable<ImGearPoint> points, ImGearARTFormsCreateMarkData createData)

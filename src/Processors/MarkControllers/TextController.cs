@@ -57,9 +57,12 @@ namespace ImageGear.ART.Forms.Processors.MarkControllers
                 else
                     markControllerData.PointId = -1;
             }
-            // The base is called again with the PointId just chosen, so the final cursor reflects
-            // whichever point is grabbed.
-            base.ManageCursor(mark, mousePoint, markControllerData);
+            else
+                markControllerData.PointId = -1;
+            // The base is called again only when the callout point is not grabbed, so the Hand
+            // cursor over the point stays.
+            if(markControllerData.PointId == -1)
+                base.ManageCursor(mark, mousePoint, markControllerData);
         }
 
         public override ImGearARTMark CreateMark(IEnumerable<ImGearPoint> points, ImGearARTFormsCreateMarkData createData)
