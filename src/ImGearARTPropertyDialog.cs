@@ -3782,15 +3782,15 @@ namespace ImageGear.ART.Forms
 			switch (m_Mark.Type)
 			{
 				case (ImGearARTMarkType)ImGearARTConstant.ART_MARK_IMAGE:
-					((ImGearARTImage)m_Mark).AspectRatio = Double.Parse(txtImageAspect.Text);
+					((ImGearARTImage)m_Mark).AspectRatio = aspect;
 					break;
 
 				case (ImGearARTMarkType)ImGearARTConstant.ART_MARK_IMAGE_EMB:
-					((ImGearARTImageEmb)m_Mark).AspectRatio = Double.Parse(txtImageAspect.Text);
+					((ImGearARTImageEmb)m_Mark).AspectRatio = aspect;
 					break;
 
 				case (ImGearARTMarkType)ImGearARTConstant.ART_MARK_IMAGE_REF:
-					((ImGearARTImageRef)m_Mark).AspectRatio = Double.Parse(txtImageAspect.Text);
+					((ImGearARTImageRef)m_Mark).AspectRatio = aspect;
 					break;
 			}
 			UpdateView();
