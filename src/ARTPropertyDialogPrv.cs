@@ -28,101 +28,101 @@ namespace ImageGear.ART.Forms.Processors.Helpers
 			switch(Mark.Type)
 			{
 				case ImGearARTMarkType.Button:
-					((ImGearARTButton)Mark).FillColor = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTButton)Mark).FillColor = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.HotSpot:
-					((ImGearARTHotSpot)Mark).FillColor = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTHotSpot)Mark).FillColor = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				// Rectangle, Ellipse, Polygon, Text and RichText take the primary colour on their
 				// Border object, not on a FillColor property. Their fill is the secondary colour
 				// set in SetMarkColor2.
 				case ImGearARTMarkType.Rectangle:
-					((ImGearARTRectangle)Mark).Border.Color = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTRectangle)Mark).Border.Color = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.FilledRectangle:
-					((ImGearARTFilledRectangle)Mark).FillColor = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTFilledRectangle)Mark).FillColor = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.HollowRectangle:
-					((ImGearARTHollowRectangle)Mark).BorderColor = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTHollowRectangle)Mark).BorderColor = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.Highlighter:
-					((ImGearARTHighlighter)Mark).FillColor = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTHighlighter)Mark).FillColor = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.Redaction:
-					((ImGearARTRedaction)Mark).FillColor = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTRedaction)Mark).FillColor = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.Ellipse:
-					((ImGearARTEllipse)Mark).Border.Color = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTEllipse)Mark).Border.Color = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.FilledEllipse:
-					((ImGearARTFilledEllipse)Mark).FillColor = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTFilledEllipse)Mark).FillColor = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.HollowEllipse:
-					((ImGearARTHollowEllipse)Mark).BorderColor = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTHollowEllipse)Mark).BorderColor = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.Line:
-					((ImGearARTLine)Mark).Color = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTLine)Mark).Color = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.Arrow:
-					((ImGearARTArrow)Mark).Color = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTArrow)Mark).Color = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.Polyline:
-					((ImGearARTPolyline)Mark).Color = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTPolyline)Mark).Color = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.FreeLine:
-					((ImGearARTFreeLine)Mark).Color = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTFreeLine)Mark).Color = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.Polygon:
-					((ImGearARTPolygon)Mark).Border.Color = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTPolygon)Mark).Border.Color = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.FilledPolygon:
-					((ImGearARTFilledPolygon)Mark).FillColor = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTFilledPolygon)Mark).FillColor = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.HollowPolygon:
-					((ImGearARTHollowPolygon)Mark).BorderColor = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTHollowPolygon)Mark).BorderColor = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				// For Text, colour 1 is the border, colour 2 the fill, colour 3 the text and
 				// colour 4 the pin, so the dialog must keep each colour slot tied to its index.
 				case ImGearARTMarkType.Text:
-					((ImGearARTText)Mark).Border.Color = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTText)Mark).Border.Color = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				// TextCallout's primary colour is its text; its callout line is coloured only
 				// through SetMarkCalloutColor.
 				case ImGearARTMarkType.TextCallout:
-					((ImGearARTTextCallout)Mark).TextColor = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTTextCallout)Mark).TextColor = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.Note:
-					((ImGearARTNote)Mark).FillColor = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTNote)Mark).FillColor = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.TextFromFile:
-					((ImGearARTTextFromFile)Mark).TextColor = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTTextFromFile)Mark).TextColor = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.TextStamp:
-					((ImGearARTTextStamp)Mark).TextColor = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTTextStamp)Mark).TextColor = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.TypedText:
-					((ImGearARTTypedText)Mark).TextColor = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTTypedText)Mark).TextColor = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.PinUpText:
-					((ImGearARTPinUpText)Mark).TextColor = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTPinUpText)Mark).TextColor = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.Ruler:
-					((ImGearARTRuler)Mark).Color = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTRuler)Mark).Color = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.PolyRuler:
-					((ImGearARTPolyRuler)Mark).Color = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTPolyRuler)Mark).Color = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.Protractor:
-					((ImGearARTProtractor)Mark).Color = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTProtractor)Mark).Color = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.RichText:
-					((ImGearARTRichText)Mark).Border.Color = (IImGearRGBQuad)new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTRichText)Mark).Border.Color = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.Point:
-					((ImGearARTPoint)Mark).Color = (IImGearRGBQuad)new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTPoint)Mark).Color = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.Curve:
-					((ImGearARTCurve)Mark).Color = (IImGearRGBQuad)new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTCurve)Mark).Color = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 			}
 		}
@@ -136,37 +136,37 @@ namespace ImageGear.ART.Forms.Processors.Helpers
 			switch(Mark.Type)
 			{
 				case ImGearARTMarkType.Button:
-					((ImGearARTButton)Mark).TextColor = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTButton)Mark).TextColor = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.Rectangle:
-					((ImGearARTRectangle)Mark).FillColor = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTRectangle)Mark).FillColor = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.Ellipse:
-					((ImGearARTEllipse)Mark).FillColor = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTEllipse)Mark).FillColor = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				// On Line and Polyline the secondary colour is the arrow-head fill, while the line
 				// itself is colour 1.
 				case ImGearARTMarkType.Line:
-					((ImGearARTLine)Mark).HeadFillColor = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTLine)Mark).HeadFillColor = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.Polyline:
-					((ImGearARTPolyline)Mark).HeadFillColor = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTPolyline)Mark).HeadFillColor = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.Polygon:
-					((ImGearARTPolygon)Mark).FillColor = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTPolygon)Mark).FillColor = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.Text:
-					((ImGearARTText)Mark).FillColor = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTText)Mark).FillColor = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				// Note reverses the Text order: colour 1 is its fill and colour 2 its text.
 				case ImGearARTMarkType.Note:
-					((ImGearARTNote)Mark).TextColor = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTNote)Mark).TextColor = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.PinUpText:
-					((ImGearARTPinUpText)Mark).PinColor = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTPinUpText)Mark).PinColor = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 				case ImGearARTMarkType.RichText:
-					((ImGearARTRichText)Mark).FillColor = (IImGearRGBQuad)new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTRichText)Mark).FillColor = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 			}
 		}
@@ -179,7 +179,7 @@ namespace ImageGear.ART.Forms.Processors.Helpers
 			switch(Mark.Type)
 			{
 				case ImGearARTMarkType.Text:
-					((ImGearARTText)Mark).TextColor = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTText)Mark).TextColor = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 			}
 		}
@@ -192,7 +192,7 @@ namespace ImageGear.ART.Forms.Processors.Helpers
 			switch(Mark.Type)
 			{
 				case ImGearARTMarkType.Text:
-					((ImGearARTText)Mark).Pin.Color = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTText)Mark).Pin.Color = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 			}
 		}
@@ -205,11 +205,11 @@ namespace ImageGear.ART.Forms.Processors.Helpers
 			switch(Mark.Type)
 			{
 				case ImGearARTMarkType.Text:
-					((ImGearARTText)Mark).Callout.Line.Color = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTText)Mark).Callout.Line.Color = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 
 				case ImGearARTMarkType.TextCallout:
-					((ImGearARTTextCallout)Mark).Callout.Line.Color = (IImGearRGBQuad) new ImGearRGBQuad(Color.R, Color.G, Color.B);
+					((ImGearARTTextCallout)Mark).Callout.Line.Color = new ImGearRGBQuad(Color.R, Color.G, Color.B);
 					break;
 			}
 		}
