@@ -235,40 +235,40 @@ namespace ImageGear.ART.Forms.Processors.Helpers
 				// Highlight is true exactly when Opacity is 0. Any non-zero value, even a partial
 				// one, clears it, so the numeric level is lost for these types.
 				case ImGearARTMarkType.FilledRectangle:
-					((ImGearARTFilledRectangle)Mark).Highlight = (Opacity == 0)?true:false;
+					((ImGearARTFilledRectangle)Mark).Highlight = Opacity == 0;
 					break;
 				case ImGearARTMarkType.HollowRectangle:
-					((ImGearARTHollowRectangle)Mark).Highlight = (Opacity == 0)?true:false;
+					((ImGearARTHollowRectangle)Mark).Highlight = Opacity == 0;
 					break;
 				case ImGearARTMarkType.Ellipse:
 					((ImGearARTEllipse)Mark).Opacity = Opacity;
 					break;
 				case ImGearARTMarkType.FilledEllipse:
-					((ImGearARTFilledEllipse)Mark).Highlight = (Opacity == 0)?true:false;
+					((ImGearARTFilledEllipse)Mark).Highlight = Opacity == 0;
 					break;
 				case ImGearARTMarkType.HollowEllipse:
-					((ImGearARTHollowEllipse)Mark).Highlight = (Opacity == 0)?true:false;
+					((ImGearARTHollowEllipse)Mark).Highlight = Opacity == 0;
 					break;
 				case ImGearARTMarkType.Line:
 					((ImGearARTLine)Mark).Opacity = Opacity;
 					break;
 				case ImGearARTMarkType.Arrow:
-					((ImGearARTArrow)Mark).Highlight = (Opacity == 0)?true:false;
+					((ImGearARTArrow)Mark).Highlight = Opacity == 0;
 					break;
 				case ImGearARTMarkType.Polyline:
 					((ImGearARTPolyline)Mark).Opacity = Opacity;
 					break;
 				case ImGearARTMarkType.FreeLine:
-					((ImGearARTFreeLine)Mark).Highlight = (Opacity == 0)?true:false;
+					((ImGearARTFreeLine)Mark).Highlight = Opacity == 0;
 					break;
 				case ImGearARTMarkType.Polygon:
 					((ImGearARTPolygon)Mark).Opacity = Opacity;
 					break;
 				case ImGearARTMarkType.FilledPolygon:
-					((ImGearARTFilledPolygon)Mark).Highlight = (Opacity == 0)?true:false;
+					((ImGearARTFilledPolygon)Mark).Highlight = Opacity == 0;
 					break;
 				case ImGearARTMarkType.HollowPolygon:
-					((ImGearARTHollowPolygon)Mark).Highlight = (Opacity == 0)?true:false;
+					((ImGearARTHollowPolygon)Mark).Highlight = Opacity == 0;
 					break;
 				case ImGearARTMarkType.Text:
 					((ImGearARTText)Mark).Opacity = Opacity;
