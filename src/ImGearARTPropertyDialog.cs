@@ -114,11 +114,11 @@ namespace ImageGear.ART.Forms
 		private System.Windows.Forms.TextBox txtBoundsArea;
 		private System.Windows.Forms.TextBox txtBoundsPerimeter;
 		private System.Windows.Forms.TextBox txtArea;
-		private System.Windows.Forms.Label label2;
-		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.Label labelBoundsArea;
+		private System.Windows.Forms.Label labelBoundsPerimeter;
 		private System.Windows.Forms.Label lblMeasurementUnits;
 		private System.Windows.Forms.ComboBox comboMeasurementUnits;
-		private System.Windows.Forms.Label label3;
+		private System.Windows.Forms.Label labelStatMeasurementUnit;
 		private System.Windows.Forms.ComboBox comboStatMeasurementUnit;
 
 		private System.ComponentModel.Container components = null;
@@ -285,9 +285,9 @@ namespace ImageGear.ART.Forms
             this.txtBoundsArea = new System.Windows.Forms.TextBox();
             this.txtBoundsPerimeter = new System.Windows.Forms.TextBox();
             this.txtArea = new System.Windows.Forms.TextBox();
-            this.label2 = new System.Windows.Forms.Label();
+            this.labelBoundsArea = new System.Windows.Forms.Label();
             this.labelLength = new System.Windows.Forms.Label();
-            this.label1 = new System.Windows.Forms.Label();
+            this.labelBoundsPerimeter = new System.Windows.Forms.Label();
             this.labelPerimeter = new System.Windows.Forms.Label();
             this.labelArea = new System.Windows.Forms.Label();
             this.dlgColor = new System.Windows.Forms.ColorDialog();
@@ -295,7 +295,7 @@ namespace ImageGear.ART.Forms
             this.dlgOpenFile = new System.Windows.Forms.OpenFileDialog();
             this.dlgFont = new System.Windows.Forms.FontDialog();
             this.comboStatMeasurementUnit = new System.Windows.Forms.ComboBox();
-            this.label3 = new System.Windows.Forms.Label();
+            this.labelStatMeasurementUnit = new System.Windows.Forms.Label();
             this.tabAttrs.SuspendLayout();
             this.tabFont.SuspendLayout();
             this.tabImage.SuspendLayout();
@@ -1208,16 +1208,16 @@ namespace ImageGear.ART.Forms
             // 
             // tabStat
             // 
-            this.tabStat.Controls.Add(this.label3);
+            this.tabStat.Controls.Add(this.labelStatMeasurementUnit);
             this.tabStat.Controls.Add(this.comboStatMeasurementUnit);
             this.tabStat.Controls.Add(this.txtLength);
             this.tabStat.Controls.Add(this.txtPerimeter);
             this.tabStat.Controls.Add(this.txtBoundsArea);
             this.tabStat.Controls.Add(this.txtBoundsPerimeter);
             this.tabStat.Controls.Add(this.txtArea);
-            this.tabStat.Controls.Add(this.label2);
+            this.tabStat.Controls.Add(this.labelBoundsArea);
             this.tabStat.Controls.Add(this.labelLength);
-            this.tabStat.Controls.Add(this.label1);
+            this.tabStat.Controls.Add(this.labelBoundsPerimeter);
             this.tabStat.Controls.Add(this.labelPerimeter);
             this.tabStat.Controls.Add(this.labelArea);
             this.tabStat.Location = new System.Drawing.Point(4, 22);
@@ -1268,14 +1268,14 @@ namespace ImageGear.ART.Forms
             this.txtArea.Size = new System.Drawing.Size(143, 20);
             this.txtArea.TabIndex = 1;
             // 
-            // label2
+            // labelBoundsArea
             // 
-            this.label2.AutoSize = true;
-            this.label2.Location = new System.Drawing.Point(19, 54);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(100, 13);
-            this.label2.TabIndex = 0;
-            this.label2.Text = "Bounding box Area:";
+            this.labelBoundsArea.AutoSize = true;
+            this.labelBoundsArea.Location = new System.Drawing.Point(19, 54);
+            this.labelBoundsArea.Name = "labelBoundsArea";
+            this.labelBoundsArea.Size = new System.Drawing.Size(100, 13);
+            this.labelBoundsArea.TabIndex = 0;
+            this.labelBoundsArea.Text = "Bounding box Area:";
             // 
             // labelLength
             // 
@@ -1286,14 +1286,14 @@ namespace ImageGear.ART.Forms
             this.labelLength.TabIndex = 0;
             this.labelLength.Text = "Length:";
             // 
-            // label1
+            // labelBoundsPerimeter
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(19, 80);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(122, 13);
-            this.label1.TabIndex = 0;
-            this.label1.Text = "Bounding box Perimeter:";
+            this.labelBoundsPerimeter.AutoSize = true;
+            this.labelBoundsPerimeter.Location = new System.Drawing.Point(19, 80);
+            this.labelBoundsPerimeter.Name = "labelBoundsPerimeter";
+            this.labelBoundsPerimeter.Size = new System.Drawing.Size(122, 13);
+            this.labelBoundsPerimeter.TabIndex = 0;
+            this.labelBoundsPerimeter.Text = "Bounding box Perimeter:";
             // 
             // labelPerimeter
             // 
@@ -1332,14 +1332,14 @@ namespace ImageGear.ART.Forms
             this.comboStatMeasurementUnit.TabIndex = 2;
             this.comboStatMeasurementUnit.SelectedIndexChanged += new System.EventHandler(this.comboStatMeasurementUnit_SelectedIndexChanged);
             // 
-            // label3
+            // labelStatMeasurementUnit
             // 
-            this.label3.AutoSize = true;
-            this.label3.Location = new System.Drawing.Point(19, 27);
-            this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(96, 13);
-            this.label3.TabIndex = 3;
-            this.label3.Text = "Measurement Unit:";
+            this.labelStatMeasurementUnit.AutoSize = true;
+            this.labelStatMeasurementUnit.Location = new System.Drawing.Point(19, 27);
+            this.labelStatMeasurementUnit.Name = "labelStatMeasurementUnit";
+            this.labelStatMeasurementUnit.Size = new System.Drawing.Size(96, 13);
+            this.labelStatMeasurementUnit.TabIndex = 3;
+            this.labelStatMeasurementUnit.Text = "Measurement Unit:";
             // 
             // ImGearARTPropertyDialog
             // 
