@@ -2432,15 +2432,14 @@ namespace ImageGear.ART.Forms
 				numMeasure1.Value = ruler.StartLineLength;
 				lblMeasure2.Text = "End Line Length";
 				numMeasure2.Value = ruler.EndLineLength;
-				string unitAbbreviation = ruler.Label;
-				unitAbbreviation = unitAbbreviation.Replace("%d ", "");
+				string unitAbbreviation = ruler.Label.Replace("%d ", "");
 				ImGearARTMeasurementUnit rulerUnit; 
 				try
 				{
 					// The ruler label is stored as "%d " followed by the unit abbreviation, so
 					// stripping the "%d " prefix leaves the dictionary key. A label with any other
 					// shape, including an empty one, misses the lookup and falls back to inches.
-					rulerUnit = (ImGearARTMeasurementUnit) this.m_measurementUnitsAbbreviations[unitAbbreviation];
+					rulerUnit = this.m_measurementUnitsAbbreviations[unitAbbreviation];
 				}
 				catch (KeyNotFoundException)
 				{
@@ -2450,9 +2449,8 @@ namespace ImageGear.ART.Forms
 				// The combo holds unit objects, and FindStringExact matches their ToString text,
 				// not the abbreviation. If no item matches, the result is -1 and the selection is
 				// cleared.
-				unitAbbreviation = rulerUnit.ToString();  
 				comboMeasurementUnits.SelectedIndex = 
-					comboMeasurementUnits.FindStringExact(unitAbbreviation);
+					comboMeasurementUnits.FindStringExact(rulerUnit.ToString());
 				tabAttrs.SelectedTab = tabMeasure;
 				break;
 
@@ -2479,20 +2477,18 @@ namespace ImageGear.ART.Forms
 				numMeasure1.Value = polyRuler.StartLineLength;
 				lblMeasure2.Text = "End Line Length";
 				numMeasure2.Value = polyRuler.EndLineLength;
-				unitAbbreviation = polyRuler.Label;
-				unitAbbreviation = unitAbbreviation.Replace("%d ", "");
+				unitAbbreviation = polyRuler.Label.Replace("%d ", "");
 				try
 				{
-					rulerUnit = (ImGearARTMeasurementUnit) this.m_measurementUnitsAbbreviations[unitAbbreviation];
+					rulerUnit = this.m_measurementUnitsAbbreviations[unitAbbreviation];
 				}
 				catch (KeyNotFoundException)
 				{
 					// assign default unit in case the key was not found
 					rulerUnit = ImGearARTMeasurementUnit.Inch;
 				}
-				unitAbbreviation = rulerUnit.ToString();  
 				comboMeasurementUnits.SelectedIndex = 
-					comboMeasurementUnits.FindStringExact(unitAbbreviation);
+					comboMeasurementUnits.FindStringExact(rulerUnit.ToString());
 				tabAttrs.SelectedTab = tabMeasure;
 				break;
 
