@@ -3239,8 +3239,7 @@ namespace ImageGear.ART.Forms
 			switch (m_Mark.Type)
 			{
 				case (ImGearARTMarkType)ImGearARTConstant.ART_MARK_ENCRYPTION:
-					ImGearARTEncryption encryption = (ImGearARTEncryption)m_Mark;
-					encryption.Password = txtPassword.Text;
+					((ImGearARTEncryption)m_Mark).Password = txtPassword.Text;
 					break;
 			}
 			UpdateView();
