@@ -2607,7 +2607,7 @@ namespace ImageGear.ART.Forms
 				btnColor1.BackColor = dlgColor.Color;
 				// The per-kind mapping of colour slot 1 lives in the helper. The button only
 				// mirrors the chosen colour.
-				ART.Forms.Processors.Helpers.ARTPropertyDialogPrv.SetMarkColor1(m_Mark, dlgColor.Color);
+				ARTPropertyDialogPrv.SetMarkColor1(m_Mark, dlgColor.Color);
 				UpdateView();
 			}
 		}
@@ -2618,7 +2618,7 @@ namespace ImageGear.ART.Forms
 			if (dlgColor.ShowDialog() == DialogResult.OK)
 			{
 				btnColor2.BackColor = dlgColor.Color;
-				ART.Forms.Processors.Helpers.ARTPropertyDialogPrv.SetMarkColor2(m_Mark, dlgColor.Color);
+				ARTPropertyDialogPrv.SetMarkColor2(m_Mark, dlgColor.Color);
 				UpdateView();
 			}
 		}
@@ -2629,7 +2629,7 @@ namespace ImageGear.ART.Forms
 			if (dlgColor.ShowDialog() == DialogResult.OK)
 			{
 				btnColor3.BackColor = dlgColor.Color;
-				ART.Forms.Processors.Helpers.ARTPropertyDialogPrv.SetMarkColor3(m_Mark, dlgColor.Color);
+				ARTPropertyDialogPrv.SetMarkColor3(m_Mark, dlgColor.Color);
 				UpdateView();
 			}
 		}
@@ -2640,7 +2640,7 @@ namespace ImageGear.ART.Forms
 			if (dlgColor.ShowDialog() == DialogResult.OK)
 			{
 				btnColor4.BackColor = dlgColor.Color;
-				ART.Forms.Processors.Helpers.ARTPropertyDialogPrv.SetMarkColor4(m_Mark, dlgColor.Color);
+				ARTPropertyDialogPrv.SetMarkColor4(m_Mark, dlgColor.Color);
 				UpdateView();
 			}
 		}
@@ -2651,7 +2651,7 @@ namespace ImageGear.ART.Forms
 			if (dlgColor.ShowDialog() == DialogResult.OK)
 			{
 				btnCalloutColor.BackColor = dlgColor.Color;
-				ART.Forms.Processors.Helpers.ARTPropertyDialogPrv.SetMarkCalloutColor(m_Mark, dlgColor.Color);
+				ARTPropertyDialogPrv.SetMarkCalloutColor(m_Mark, dlgColor.Color);
 				UpdateView();
 			}
 		}
@@ -2660,7 +2660,7 @@ namespace ImageGear.ART.Forms
 		{
 			// The slider range depends on the mark kind: 0 to 255 normally, or 0 to 1 where it
 			// stands for the Highlight flag.
-			Forms.Processors.Helpers.ARTPropertyDialogPrv.SetMarkOpacity(m_Mark, trackOpacity.Value);
+			ARTPropertyDialogPrv.SetMarkOpacity(m_Mark, trackOpacity.Value);
 			UpdateView();
 		}
 		#endregion
