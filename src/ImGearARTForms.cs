@@ -1,4 +1,3 @@
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace ImageGear.ART.Forms
@@ -232,7 +231,7 @@ namespace ImageGear.ART.Forms
             {
                 // With no processor the getter falls back to Image; the constructors read this
                 // value before a processor exists, so new instances start with Image.
-                return m_Processor != null ? (ImGearARTInteractionArea)m_Processor.InteractionArea : ImGearARTInteractionArea.Image;
+                return m_Processor != null ? m_Processor.InteractionArea : ImGearARTInteractionArea.Image;
             }
             set
             {
@@ -603,12 +602,7 @@ namespace ImageGear.ART.Forms
         {
             if (h != null)
             {
-                Point p = new Point(
-                    e.X,
-                    e.Y
-                    );
-
-                int index = m_Processor.HitTest(p.X, p.Y);
+                int index = m_Processor.HitTest(e.X, e.Y);
 
                 ImGearARTMark mark = null;
                 // A negative hit test index means no mark lies under the pointer, and the event
@@ -653,12 +647,7 @@ namespace ImageGear.ART.Forms
         {
             if (MouseMoved != null)
             {
-                Point p = new Point(
-                    e.X,
-                    e.Y
-                    );
-
-                int index = m_Processor.HitTest(p.X, p.Y);
+                int index = m_Processor.HitTest(e.X, e.Y);
 
                 ImGearARTMark mark = null;
                 if (index >= 0)
