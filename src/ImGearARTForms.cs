@@ -659,7 +659,7 @@ namespace ImageGear.ART.Forms
             }
         }
 
-        internal void FireMarkCreatingkEvent(ImGearARTFormsMarkCreatingEventArgs args)
+        internal void FireMarkCreatingEvent(ImGearARTFormsMarkCreatingEventArgs args)
         {
             if (MarkCreating != null)
             {
@@ -667,7 +667,7 @@ namespace ImageGear.ART.Forms
             }
         }
 
-        internal void FireMarkCreatedkEvent(ImGearARTFormsMarkCreatedEventArgs args)
+        internal void FireMarkCreatedEvent(ImGearARTFormsMarkCreatedEventArgs args)
         {
             if (MarkCreated != null)
             {

@@ -909,7 +909,7 @@ namespace ImageGear.ART.Forms.Processors
                         // The host sees the mark first through NotifyPreCreateMark and then
                         // through the creating event. The event can cancel, in which case the mark
                         // is never added to the page.
-                        m_ArtForms.FireMarkCreatingkEvent(argsForEvent);
+                        m_ArtForms.FireMarkCreatingEvent(argsForEvent);
                         if(argsForEvent.Cancel)
                         {                            
                             SetAction(ImGearARTFormsAction.NONE, 0);
@@ -929,7 +929,7 @@ namespace ImageGear.ART.Forms.Processors
                             //Fire MarkCreatedEvent
                             ImGearARTFormsMarkCreatedEventArgs argsAfterAddComplete = 
                                 new ImGearARTFormsMarkCreatedEventArgs(markToCreate);
-                            m_ArtForms.FireMarkCreatedkEvent(argsAfterAddComplete);
+                            m_ArtForms.FireMarkCreatedEvent(argsAfterAddComplete);
                         }
                     }
                     break;
@@ -1051,7 +1051,7 @@ namespace ImageGear.ART.Forms.Processors
                         }
                         ImGearARTFormsMarkCreatingEventArgs argsOnToBeCreated =
                             new ImGearARTFormsMarkCreatingEventArgs(markToCreate);
-                        m_ArtForms.FireMarkCreatingkEvent(argsOnToBeCreated);
+                        m_ArtForms.FireMarkCreatingEvent(argsOnToBeCreated);
 
                         if (argsOnToBeCreated.Cancel)
                         {
@@ -1130,7 +1130,7 @@ namespace ImageGear.ART.Forms.Processors
 
                             //Fire MarkCreatedEvent
                             ImGearARTFormsMarkCreatedEventArgs argsAfterCreated = new ImGearARTFormsMarkCreatedEventArgs(markToCreate);
-                            m_ArtForms.FireMarkCreatedkEvent(argsAfterCreated);
+                            m_ArtForms.FireMarkCreatedEvent(argsAfterCreated);
                         }
                     }
                     
