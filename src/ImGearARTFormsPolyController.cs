@@ -59,9 +59,9 @@ namespace ImageGear.ART.Forms
                     // an empty sequence would throw here. Example: first (0,0), last (30,40) gives
                     // a distance of 50, which closes with a threshold of 50.
                     ImGearPoint[] devicePoints = ToArray(points);
-                    double xx = (double)(devicePoints[devicePoints.Length - 1].X - devicePoints[0].X);
-                    double yy = (double)(devicePoints[devicePoints.Length - 1].Y - devicePoints[0].Y);
-                    double distance = Math.Sqrt(xx * xx + yy * yy);
+                    double dx = devicePoints[devicePoints.Length - 1].X - devicePoints[0].X;
+                    double dy = devicePoints[devicePoints.Length - 1].Y - devicePoints[0].Y;
+                    double distance = Math.Sqrt(dx * dx + dy * dy);
                     if (distance <= artForms.PolyMarkPointRadiusThreshold)
                     {
                         return true;
@@ -97,19 +97,19 @@ namespace ImageGear.ART.Forms
         internal static void DrawPolyline(Graphics gr, ImGearARTForms artForms, ImGearPoint[] points)
         {
             Pen pen = new Pen(ImGearARTFormsMarkController.MarkColor);
-            Point[] gp1 = new Point[points.Length];
-            int m = 0;
-            foreach (ImGearPoint p1 in points)
+            Point[] gdiPoints = new Point[points.Length];
+            int i = 0;
+            foreach (ImGearPoint point in points)
             {
-                gp1[m++] = new Point(p1.X, p1.Y);
+                gdiPoints[i++] = new Point(point.X, point.Y);
             }
             // Graphics.DrawLines needs at least two points, so previews with fewer points fail
             // here.
-            gr.DrawLines(pen, gp1);
+            gr.DrawLines(pen, gdiPoints);
             if (ImGearARTFormsPolyController.MustClosePolyMark(artForms, points))
             {
                 // The closing segment goes from the last point back to the first.
-                gr.DrawLine(pen, gp1[points.Length - 1], gp1[0]);
+                gr.DrawLine(pen, gdiPoints[points.Length - 1], gdiPoints[0]);
             }
             pen.Dispose();
         }
