@@ -88,7 +88,7 @@ namespace ImageGear.ART.Forms
                 artForms.PageView,
                 artForms.PageView.Display,
                 null,
-                0,
+                ImGearCoordConvModes.ImageToDevice,
                 devicePoints
                 );
             return devicePoints;
