@@ -368,10 +368,9 @@ namespace ImageGear.ART.Forms
 				ImGearCoordConvModes.Default, 
 				imageGearPoints);
 
-			System.Collections.IComparer myComparer = new ImageGear.ART.Forms.Processors.Helpers.PointComparer();
 			// After conversion a rotation or flip can reorder the corners, so they are sorted.
 			// Index 0 is then taken as the minimum and index 3 as the maximum of the zone.
-			Array.Sort(imageGearPoints, myComparer);
+			Array.Sort(imageGearPoints, new ImageGear.ART.Forms.Processors.Helpers.PointComparer());
 
 			int x = mousePoint.X;
 			int y = mousePoint.Y;
@@ -646,11 +645,10 @@ namespace ImageGear.ART.Forms
 				ImGearCoordConvModes.Default, 
 				imageGearPoints);
 			// Sort converted points from smallest to largest
-			System.Collections.IComparer myComparer = new ImageGear.ART.Forms.Processors.Helpers.PointComparer();
 			// After conversion the order depends on the rotation or flip. Sorting puts the points
 			// into a fixed order, so the fixed indices below pick the same screen-side bands in
 			// any orientation.
-			Array.Sort(imageGearPoints, myComparer);
+			Array.Sort(imageGearPoints, new ImageGear.ART.Forms.Processors.Helpers.PointComparer());
 			// Define the resizing type on the base of position of the current point
 			// Walk through the points(mark edit controller's points) in the array of points
 			if ((currentX >= imageGearPoints[0].X) && (currentX <= imageGearPoints[7].X) &&
