@@ -31,43 +31,43 @@ namespace ImageGear.ART.Forms
 			var textFBack = new ImGearRGBQuad(255, 255, 0); var textBorder = new ImGearRGBQuad(0, 0, 0);
 			var textColor = new ImGearRGBQuad(0, 0, 0);
 			Text = new ImGearARTText(rect, "",
-				(ImGearRGBQuad)textColor
-                , ImGearARTTextType.Fixed, -1, (ImGearRGBQuad)textFBack, new ImGearARTBorder((ImGearRGBQuad)textBorder, 1, ImGearARTPenStyle.SolidPen), false,
-				alpha, (string)fontName, (float)fontSize, (ImGearARTFontStyles)fsValue,
+				textColor
+                , ImGearARTTextType.Fixed, -1, textFBack, new ImGearARTBorder(textBorder, 1, ImGearARTPenStyle.SolidPen), false,
+				alpha, fontName, fontSize, fsValue,
 				null, null
 			);
 
 			/* PinUpText */
 			PinUp = new ImGearARTPinUpText(rect, "Pin Label",
-				(ImGearRGBQuad)textColor);
+				textColor);
 
 			/* Note */
 			Note = new ImGearARTNote(rect, string.Empty,
-				(ImGearRGBQuad)textColor,
-				(ImGearRGBQuad)textFBack,
+				textColor,
+				textFBack,
 				fontName, fontSize, fsValue);
 
 			// TextCallout
 			Callout = new ImGearARTTextCallout (rect, string.Empty,
-				(ImGearRGBQuad)textColor,
-				fontName, fontSize, fsValue, (ImGearARTCallout)null);
+				textColor,
+				fontName, fontSize, fsValue, null);
 
 			/* Text time */
 			Stamp = new ImGearARTTextStamp(rect, System.DateTime.Now.ToString(),
-				(ImGearRGBQuad)textColor,
+				textColor,
 				fontName, fontSize, fsValue);
 
 			/* TypeText characters*/
 			TypedText = new ImGearARTTypedText(rect, string.Empty,
-				(ImGearRGBQuad)textColor, fontName, fontSize, fsValue);
+				textColor, fontName, fontSize, fsValue);
 
 			/* text from file */
 			TextFromFile = new ImGearARTTextFromFile(rect, "Text From File",
-				(ImGearRGBQuad)textColor, fontName, fontSize, fsValue);
+				textColor, fontName, fontSize, fsValue);
 
 			/*  RtfText  */
 			RichText = new ImGearARTRichText(rect, string.Empty,
-				(ImGearRGBQuad)textFBack, new ImGearARTBorder((ImGearRGBQuad)textBorder, 1, ImGearARTPenStyle.SolidPen), alpha);
+				textFBack, new ImGearARTBorder(textBorder, 1, ImGearARTPenStyle.SolidPen), alpha);
 
 			// TextToAsciiChar
 			Encryption = new ImGearARTEncryption (rect, "PASSWORD");
@@ -78,12 +78,12 @@ namespace ImageGear.ART.Forms
 			/* RectangleOriginal */
 			var recFback = new ImGearRGBQuad(255, 0, 0);
 			var recBorder = new ImGearRGBQuad(0, 0, 0);
-			Rectangle = new ImGearARTRectangle(rect, (ImGearRGBQuad)recFback,
-				(ImGearRGBQuad)recBorder,
+			Rectangle = new ImGearARTRectangle(rect, recFback,
+				recBorder,
 				ImGearARTPenStyle.SolidPen, penWidth, alpha);
 
 			FilledRectangle = new ImGearARTFilledRectangle(rect,
-									(ImGearRGBQuad)recFback);
+									recFback);
 
 			// Hollow shapes use border width 2, while outlined shapes take penWidth 1.
 			HollowRectangle = new ImGearARTHollowRectangle(rect,
@@ -91,11 +91,11 @@ namespace ImageGear.ART.Forms
 
 			/*HighlightRectangle Highlight */
 			var hrFBack = new ImGearRGBQuad(255, 255, 0);
-			Highlight = new ImGearARTHighlighter(rect, (ImGearRGBQuad)hrFBack);
+			Highlight = new ImGearARTHighlighter(rect, hrFBack);
 
 			/* BlackoutRectangle Redaction */
 			var redFback = new ImGearRGBQuad(0, 0, 0);
-			Redaction = new ImGearARTRedaction(rect, (ImGearRGBQuad)redFback);
+			Redaction = new ImGearARTRedaction(rect, redFback);
 			/* Button */
 			Button = new ImGearARTButton(rect, "Button");
 
@@ -106,43 +106,43 @@ namespace ImageGear.ART.Forms
 			/* HotSpot */
 			var hsFback = new ImGearRGBQuad(255, 0, 0);
 			HotSpot = new ImGearARTHotSpot(rect,
-						(ImGearRGBQuad)hsFback,
+						hsFback,
 						alpha);
 
 			/* EllipseOriginal */
 			var ellFback = new ImGearRGBQuad(255, 255, 0);
 			var ellBorder = new ImGearRGBQuad(0, 0, 0);
-			Ellipse = new ImGearARTEllipse(rect, (ImGearRGBQuad)ellFback,
-				(ImGearRGBQuad)ellBorder,
+			Ellipse = new ImGearARTEllipse(rect, ellFback,
+				ellBorder,
 				ImGearARTPenStyle.SolidPen, penWidth, alpha);
 
 			FilledEllipse = new ImGearARTFilledEllipse(rect,
-								(ImGearRGBQuad)ellFback);
+								ellFback);
 
 			HollowEllipse = new ImGearARTHollowEllipse(rect,
-									(ImGearRGBQuad)ellBorder, 2, false);
+									ellBorder, 2, false);
 
 			/* LineOriginal */
 			var linColor = new ImGearRGBQuad(255, 0, 255);
 			Line = new ImGearARTLine(new ImGearPoint(), new ImGearPoint(),
-				(ImGearRGBQuad)linColor,
+				linColor,
 				ImGearARTPenStyle.SolidPen, penWidth, alpha);
 
 			/* ArrowOriginal */
             Arrow = new ImGearARTArrow(new ImGearPoint(), new ImGearPoint(),
-				(ImGearRGBQuad)linColor,
+				linColor,
 				penWidth, false);
 
 			/* PolygonOriginal */
 			var polFback = new ImGearRGBQuad(0, 0, 255);
 			var polBorder = new ImGearRGBQuad(0, 0, 0);
 			Polygon = new ImGearARTPolygon(pts,
-				(ImGearRGBQuad)polFback,
-				(ImGearRGBQuad)polBorder,
+				polFback,
+				polBorder,
 				ImGearARTPenStyle.SolidPen, penWidth, alpha);
 
 			FilledPolygon = new ImGearARTFilledPolygon(pts,
-									(ImGearRGBQuad)polFback);
+									polFback);
 
 			HollowPolygon = new ImGearARTHollowPolygon(pts,
 									polBorder, 2, false);
@@ -150,29 +150,29 @@ namespace ImageGear.ART.Forms
 			/* PolyLineOriginal */
 			var pltColor = new ImGearRGBQuad(0, 255, 0);
 			Polyline = new ImGearARTPolyline(pts,
-				(ImGearRGBQuad)pltColor,
+				pltColor,
 				ImGearARTPenStyle.SolidPen, penWidth, alpha, false);
 
 			/* PolyRulerOriginal */
 			var RulerColor = new ImGearRGBQuad(255, 255, 0);
-			PolyRuler = new ImGearARTPolyRuler(pts, (ImGearRGBQuad)RulerColor);
+			PolyRuler = new ImGearARTPolyRuler(pts, RulerColor);
 
 			/* BezierOriginal */
 			var bezColor = new ImGearRGBQuad(255, 255, 255);
 			Curve = new ImGearARTCurve(pts,
-				(ImGearRGBQuad)bezColor,
+				bezColor,
 				ImGearARTPenStyle.SolidPen, penWidth, 0.6f, alpha);
 
 			/* PointOriginal */
 			var ptColor = new ImGearRGBQuad(128, 0, 0);
 			// Uses the last default point, which is the origin.
 			Point = new ImGearARTPoint(pts[pts.Length - 1],
-				(ImGearRGBQuad)ptColor,
+				ptColor,
 				penWidth, alpha);
 
 			/* Freehand */
 			var fhColor = new ImGearRGBQuad(0, 255, 255);
-            Freehand = new ImGearARTPolyline(pts, (ImGearRGBQuad)fhColor,
+            Freehand = new ImGearARTPolyline(pts, fhColor,
 				ImGearARTPenStyle.SolidPen, penWidth, alpha, false);
 
 			/* ImageOriginal Image */
@@ -189,14 +189,14 @@ namespace ImageGear.ART.Forms
 			var RulColor = new ImGearRGBQuad(255, 255, 0);
 			Ruler = new ImGearARTRuler(pts[0],
 				pts[1],
-				(ImGearRGBQuad)RulColor);
+				RulColor);
 
 			/* ProtractorOriginal */
 			var ProColor = new ImGearRGBQuad(255, 0, 0);
 			// The second point is passed twice, so the protractor starts with both arms at the
 			// same point.
 			Protractor = new ImGearARTProtractor(pts[0], pts[1],
-				pts[1], (ImGearRGBQuad)ProColor);
+				pts[1], ProColor);
 		}
 	#endregion
 		#region Public Properties
