@@ -154,8 +154,8 @@ namespace ImageGear.ART.Forms
 				ImGearARTPenStyle.SolidPen, penWidth, alpha, false);
 
 			/* PolyRulerOriginal */
-			var RulerColor = new ImGearRGBQuad(255, 255, 0);
-			PolyRuler = new ImGearARTPolyRuler(pts, RulerColor);
+			var polyRulerColor = new ImGearRGBQuad(255, 255, 0);
+			PolyRuler = new ImGearARTPolyRuler(pts, polyRulerColor);
 
 			/* BezierOriginal */
 			var bezColor = new ImGearRGBQuad(255, 255, 255);
@@ -186,10 +186,10 @@ namespace ImageGear.ART.Forms
 			ImageReference = new ImGearARTImageRef (rect);
 
             /* RulerOriginal */
-			var RulColor = new ImGearRGBQuad(255, 255, 0);
+			var rulerColor = new ImGearRGBQuad(255, 255, 0);
 			Ruler = new ImGearARTRuler(pts[0],
 				pts[1],
-				RulColor);
+				rulerColor);
 
 			/* ProtractorOriginal */
 			var ProColor = new ImGearRGBQuad(255, 0, 0);
