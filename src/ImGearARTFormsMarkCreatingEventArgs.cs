@@ -3,7 +3,7 @@ using System;
 namespace ImageGear.ART.Forms
 {
     /// <summary>
-    /// Data of <see cref="ImGearARTFormsAnnotatorProcessor.MarkCreating"/> event
+    /// Data of <see cref="ImGearARTForms.MarkCreating"/> event
     /// </summary>
     public class ImGearARTFormsMarkCreatingEventArgs : EventArgs
     {
