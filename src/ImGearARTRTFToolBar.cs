@@ -1030,7 +1030,7 @@ namespace ImageGear.ART.Forms
 			if ((style & System.Drawing.FontStyle.Bold) != 0)
 				style -= (int) System.Drawing.FontStyle.Bold;
 			else
-				style |= (System.Drawing.FontStyle) System.Drawing.FontStyle.Bold;
+				style |= System.Drawing.FontStyle.Bold;
 			m_RTFControl.SelectionFont = new System.Drawing.Font(comboFonts.Text, (comboSizes.Text == "")? fFontSize : int.Parse(comboSizes.Text), style);
 
 			UpdateFontsView();
@@ -1043,7 +1043,7 @@ namespace ImageGear.ART.Forms
 			if ((fFontStyle & System.Drawing.FontStyle.Italic) != 0)
 				fFontStyle -= (int) System.Drawing.FontStyle.Italic;
 			else
-				fFontStyle |= (System.Drawing.FontStyle) System.Drawing.FontStyle.Italic;
+				fFontStyle |= System.Drawing.FontStyle.Italic;
 
 			try 
 			{
