@@ -647,10 +647,10 @@ namespace ImageGear.ART.Forms
 						using (System.IO.FileStream s = System.IO.File.Open(dlg.FileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.None)) 
 						{
 							byte[] bFile = new byte[1024];
-							System.Text.UTF8Encoding temp = new System.Text.UTF8Encoding(true);
+							System.Text.UTF8Encoding encoding = new System.Text.UTF8Encoding(true);
 							// One decoder for all chunks keeps a character split between two chunks whole.
-							System.Text.Decoder decoder = temp.GetDecoder();
-							char[] cFile = new char[temp.GetMaxCharCount(bFile.Length)];
+							System.Text.Decoder decoder = encoding.GetDecoder();
+							char[] cFile = new char[encoding.GetMaxCharCount(bFile.Length)];
 
 							int nRead;
 							while ((nRead = s.Read(bFile, 0, bFile.Length)) > 0) 
