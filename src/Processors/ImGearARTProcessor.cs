@@ -367,7 +367,7 @@ namespace ImageGear.ART.Forms.Processors
 
         private void Show3DToolbar(ImGearARTMark Mark)
         {
-            bool bGotException = false;
+            bool bToolBarShown = false;
 
             if (m_3DToolBar != null)
             {
@@ -406,9 +406,7 @@ namespace ImageGear.ART.Forms.Processors
                         m_3DToolBar = new ImGearART3DToolBar(PageView, Mark);
                         m_3DToolBar.SetBounds(pt.X, pt.Y, 0, 0, BoundsSpecified.Location);
                         m_3DToolBar.Show();
-                        // Despite its name, this flag is true only when the toolbar was shown
-                        // without an exception.
-                        bGotException = true;
+                        bToolBarShown = true;
                     }
                     catch (Exception)
                     {
@@ -419,7 +417,7 @@ namespace ImageGear.ART.Forms.Processors
 
             // If no toolbar was created, any toolbar that does not belong to Mark is closed, so a
             // failed or skipped build never leaves a toolbar for the wrong mark.
-            if (!bGotException)
+            if (!bToolBarShown)
             {
                 if (m_3DToolBar != null)
                 {
