@@ -315,51 +315,51 @@ namespace ImageGear.ART.Forms.Processors
             if (e.Button != MouseButtons.Left)
                 return;
 
-            // This local hides the field; it is copied back to this.currentMark only in the
-            // branches that need MouseUp or MouseMove to see it.
-            ImGearARTMark currentMark = Page.MarkGet(ret);
+            // The clicked mark is copied to this.currentMark only in the branches that need
+            // MouseUp or MouseMove to see it.
+            ImGearARTMark clickedMark = Page.MarkGet(ret);
 
-            if (currentMark.Type == ImGearARTMarkType.Audio)
+            if (clickedMark.Type == ImGearARTMarkType.Audio)
             {
-                Sound.Play((currentMark as ImGearARTAudio).FileName);
+                Sound.Play((clickedMark as ImGearARTAudio).FileName);
             }
-            else if (currentMark.Type == ImGearARTMarkType.Encryption)
+            else if (clickedMark.Type == ImGearARTMarkType.Encryption)
             {
                 InputBox dlg = new InputBox("Password", "Please enter password to see this part of image.", "", true);
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
-                    ImGearARTEncryption emark = (ImGearARTEncryption)currentMark;
+                    ImGearARTEncryption emark = (ImGearARTEncryption)clickedMark;
                     if (emark.Password == dlg.DlgText)
                     {
-                        artPage.MarkRemove(currentMark);
+                        artPage.MarkRemove(clickedMark);
                         // After a correct password the mark is removed, so the field is set to
                         // null and MouseUp has nothing to act on.
-                        currentMark = null;
+                        clickedMark = null;
                     }
                     else
                         MessageBox.Show("Incorrect password!", "Password", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
                 dlg.Dispose();
-                this.currentMark = currentMark;
+                this.currentMark = clickedMark;
                 pageView.Update();
             }
-            else if (currentMark.Type == ImGearARTMarkType.HotSpot)
+            else if (clickedMark.Type == ImGearARTMarkType.HotSpot)
             {
                 if (null != HotSpotAction)
-                    HotSpotAction(currentMark as ImGearARTHotSpot);
+                    HotSpotAction(clickedMark as ImGearARTHotSpot);
             }
-            else if (currentMark.Type == ImGearARTMarkType.Button)
+            else if (clickedMark.Type == ImGearARTMarkType.Button)
             {
-                (currentMark as ImGearARTButton).State = ImGearARTButtonState.Pushed;
+                (clickedMark as ImGearARTButton).State = ImGearARTButtonState.Pushed;
                 // The button stays pushed until MouseUp restores Normal and runs ButtonAction.
-                this.currentMark = currentMark;
+                this.currentMark = clickedMark;
                 pageView.Update();
             }
-            else if (currentMark.Type == ImGearARTMarkType.Image3D)
+            else if (clickedMark.Type == ImGearARTMarkType.Image3D)
             {
                 // Show3DToolbar sets the field currentMark, so the drag that follows goes to the
                 // toolbar.
-                Show3DToolbar(currentMark);
+                Show3DToolbar(clickedMark);
                 if (null != m_3DToolBar)
                     m_3DToolBar.OnMouseDown(e);
             }
