@@ -275,12 +275,7 @@ namespace ImageGear.ART.Forms.Processors
             if (Mark is ImGearARTImageEmb)
                 page = (Mark as ImGearARTImageEmb).Page;
 
-            if (page != null)
-            {
-                return true;
-            }
-            else
-                return false;
+            return page != null;
         }
 
         /// <summary>
