@@ -48,7 +48,7 @@ namespace ImageGear.ART.Forms.Processors
             // Complete removes this handler; until then every redraw may draw a creation preview
             // or the marquee.
             PageView.AfterDrawEvent += new EventHandler<ImGearAfterDrawEventArgs>(PageView_AfterDrawEvent);
-            SetAction(ImGearARTFormsAction.NONE, 0);
+            SetAction(ImGearARTFormsAction.NONE, ImGearARTMarkType.UNKNOWN);
         }
 
         private ImGearARTMark CurMark
@@ -825,12 +825,12 @@ namespace ImageGear.ART.Forms.Processors
                                 // other cursor a controller picked in ManageCursor starts a
                                 // resize.
                                 pageView.Cursor = Cursors.SizeAll;
-                                SetAction(ImGearARTFormsAction.BEGIN_MOVE, 0);
+                                SetAction(ImGearARTFormsAction.BEGIN_MOVE, ImGearARTMarkType.UNKNOWN);
                                 inputPoints[0] = new Point(e.X, e.Y);
                             }
                             else
                             {
-                                SetAction(ImGearARTFormsAction.RESIZE, 0);
+                                SetAction(ImGearARTFormsAction.RESIZE, ImGearARTMarkType.UNKNOWN);
                             }
                         }
                         else
@@ -841,10 +841,10 @@ namespace ImageGear.ART.Forms.Processors
                             if (!interactionLimiter.IsPointOutOfArea(new Point(e.X, e.Y)))
                             {
                                 artPage.SelectMarks (false);
-                                SetAction(ImGearARTFormsAction.SELECT, 0);
+                                SetAction(ImGearARTFormsAction.SELECT, ImGearARTMarkType.UNKNOWN);
                             }
                             else
-                                SetAction(ImGearARTFormsAction.NONE, 0);
+                                SetAction(ImGearARTFormsAction.NONE, ImGearARTMarkType.UNKNOWN);
                         }
                         pageView.Update();
                         break;
@@ -889,7 +889,7 @@ namespace ImageGear.ART.Forms.Processors
                                 //Filtered points do not represent valid set of points.
                                 //Discard creation attempt.
                                 markToCreate = null;
-                                SetAction(ImGearARTFormsAction.NONE, 0);
+                                SetAction(ImGearARTFormsAction.NONE, ImGearARTMarkType.UNKNOWN);
                                 pageView.Update();
                             }
                         }
@@ -912,7 +912,7 @@ namespace ImageGear.ART.Forms.Processors
                         m_ArtForms.FireMarkCreatingEvent(argsForEvent);
                         if(argsForEvent.Cancel)
                         {                            
-                            SetAction(ImGearARTFormsAction.NONE, 0);
+                            SetAction(ImGearARTFormsAction.NONE, ImGearARTMarkType.UNKNOWN);
                             pageView.Update();
                         }
                         else
@@ -923,7 +923,7 @@ namespace ImageGear.ART.Forms.Processors
                             // AddMark returned. That instance is the one selected, notified and
                             // passed to MarkCreated.
                             artPage.MarkSelect(markToCreate, true);
-                            SetAction(ImGearARTFormsAction.NONE, 0);
+                            SetAction(ImGearARTFormsAction.NONE, ImGearARTMarkType.UNKNOWN);
                             pageView.Update();
                             if (ToolBar.NotifyCreateMark != null) ToolBar.NotifyCreateMark(artPage, markToCreate);
                             //Fire MarkCreatedEvent
@@ -972,14 +972,14 @@ namespace ImageGear.ART.Forms.Processors
                             SmartEncrypt(m, PageView.Page);
                     }
                     if (ToolBar.NotifyModifyMark != null && CurMark != null) ToolBar.NotifyModifyMark(artPage, CurMark, ImGearARTModifyReason.MOVE);
-                    SetAction(ImGearARTFormsAction.NONE, 0);
+                    SetAction(ImGearARTFormsAction.NONE, ImGearARTMarkType.UNKNOWN);
                     pageView.Update();
                     break;
                 case ImGearARTFormsAction.RESIZE:
                     // encrypt marks
                     SmartEncrypt(CurMark, PageView.Page);
                     if (ToolBar.NotifyModifyMark != null) ToolBar.NotifyModifyMark(artPage, CurMark, ImGearARTModifyReason.RESIZE);
-                    SetAction(ImGearARTFormsAction.NONE, 0);
+                    SetAction(ImGearARTFormsAction.NONE, ImGearARTMarkType.UNKNOWN);
                     pageView.Update();
                     break;
                 case ImGearARTFormsAction.CREATE:
@@ -1034,7 +1034,7 @@ namespace ImageGear.ART.Forms.Processors
                                 //Filtered points do not represent valid set of points.
                                 //Discard creation attempt.
                                 markToCreate = null;
-                                SetAction(ImGearARTFormsAction.NONE, 0);
+                                SetAction(ImGearARTFormsAction.NONE, ImGearARTMarkType.UNKNOWN);
                                 pageView.Update();
                             }
                         }
@@ -1056,7 +1056,7 @@ namespace ImageGear.ART.Forms.Processors
                         if (argsOnToBeCreated.Cancel)
                         {
                             //Creation has been discarded by user
-                            SetAction(ImGearARTFormsAction.NONE, 0);
+                            SetAction(ImGearARTFormsAction.NONE, ImGearARTMarkType.UNKNOWN);
                             pageView.Update();
                         }
                         else
@@ -1075,7 +1075,7 @@ namespace ImageGear.ART.Forms.Processors
                             // overlap check used after a move or resize.
                             case ImGearARTMarkType.ENCRYPTION:
                                 ((ImGearARTEncryption)markToCreate).Encrypt(PageView.Page);
-                                SetAction(ImGearARTFormsAction.NONE, 0);
+                                SetAction(ImGearARTFormsAction.NONE, ImGearARTMarkType.UNKNOWN);
                                 break;
 
                             case ImGearARTMarkType.RICH_TEXT:
@@ -1086,7 +1086,7 @@ namespace ImageGear.ART.Forms.Processors
                                 // would be ended straight away. Keeping the new mark in CurMark
                                 // means the next change of CurMark ends its edit and reports
                                 // TEXT_EDIT.
-                                SetAction(ImGearARTFormsAction.NONE, 0);
+                                SetAction(ImGearARTFormsAction.NONE, ImGearARTMarkType.UNKNOWN);
                                 m_RTFToolBar = new ImGearARTRTFToolBar(PageView, (ImGearARTRichText)markToCreate);
                                 m_RTFToolBar.Show();
                                 ((ImGearARTRichText)markToCreate).BeginEdit(pageView, pageView.Display);
@@ -1095,34 +1095,34 @@ namespace ImageGear.ART.Forms.Processors
 
                             case ImGearARTMarkType.TEXT:
                                 artPage.MarkSelect(markToCreate, false);
-                                SetAction(ImGearARTFormsAction.NONE, 0);
+                                SetAction(ImGearARTFormsAction.NONE, ImGearARTMarkType.UNKNOWN);
                                 ((ImGearARTText)markToCreate).BeginEdit(pageView, pageView.Display);
                                 CurMark = markToCreate;
                                 break;
 
                             case ImGearARTMarkType.TEXT_CALLOUT:
                                 artPage.MarkSelect(markToCreate, false);
-                                SetAction(ImGearARTFormsAction.NONE, 0);
+                                SetAction(ImGearARTFormsAction.NONE, ImGearARTMarkType.UNKNOWN);
                                 ((ImGearARTTextCallout)markToCreate).BeginEdit(pageView, pageView.Display);
                                 CurMark = markToCreate;
                                 break;
 
                             case ImGearARTMarkType.TEXT_NOTE:
                                 artPage.MarkSelect(markToCreate, false);
-                                SetAction(ImGearARTFormsAction.NONE, 0);
+                                SetAction(ImGearARTFormsAction.NONE, ImGearARTMarkType.UNKNOWN);
                                 ((ImGearARTNote)markToCreate).BeginEdit(pageView, pageView.Display);
                                 CurMark = markToCreate;
                                 break;
 
                             case ImGearARTMarkType.TYPED_TEXT:
                                 artPage.MarkSelect(markToCreate, false);
-                                SetAction(ImGearARTFormsAction.NONE, 0);
+                                SetAction(ImGearARTFormsAction.NONE, ImGearARTMarkType.UNKNOWN);
                                 ((ImGearARTTypedText)markToCreate).BeginEdit(pageView, pageView.Display);
                                 CurMark = markToCreate;
                                 break;
 
                             default:
-                                SetAction(ImGearARTFormsAction.NONE, 0);
+                                SetAction(ImGearARTFormsAction.NONE, ImGearARTMarkType.UNKNOWN);
                                 break;
                             }
                             pageView.Update();
@@ -1153,7 +1153,7 @@ namespace ImageGear.ART.Forms.Processors
                                     markCurrent.Bounds.Bottom > Math.Max(imp[0].Y, imp[1].Y)))
                                 artPage.MarkSelect(markCurrent, true);
                     }
-                    SetAction(ImGearARTFormsAction.NONE, 0);
+                    SetAction(ImGearARTFormsAction.NONE, ImGearARTMarkType.UNKNOWN);
                     pageView.Update();
                     break;
             }
@@ -1380,7 +1380,7 @@ namespace ImageGear.ART.Forms.Processors
             
             // Scrolling abandons any creation, move, resize or marquee in progress and returns to
             // NONE.
-            SetAction(ImGearARTFormsAction.NONE, 0);
+            SetAction(ImGearARTFormsAction.NONE, ImGearARTMarkType.UNKNOWN);
 
             bInOnScroll = false;
         }
