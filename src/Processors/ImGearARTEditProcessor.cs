@@ -281,8 +281,7 @@ namespace ImageGear.ART.Forms.Processors
 
         private void UpdateCurrentMarkController(ImGearARTMark mark)
         {
-            string userType = GetUserType(mark);
-            UpdateCurrentMarkController(userType);
+            UpdateCurrentMarkController(GetUserType(mark));
         }
 
         private void UpdateCurrentMarkController(string userType)
@@ -990,8 +989,6 @@ namespace ImageGear.ART.Forms.Processors
                     //Last two points are exactly the same...
                     imp = GetImagePoints();
 
-                    ImGearRGBQuad c = new ImGearRGBQuad(0, 0, 0);
-
                     if (currentMarkController != null)
                     {
                         //Initialize mark creation arguments
@@ -1324,8 +1321,7 @@ namespace ImageGear.ART.Forms.Processors
                 double y1 = inputPoints[i].Y - inputPoints[0].Y;
                 double x2 = inputPoints[i + 1].X - inputPoints[0].X;
                 double y2 = inputPoints[i + 1].Y - inputPoints[0].Y;
-                double part = x1 * y2 - x2 * y1;
-                area += part;
+                area += x1 * y2 - x2 * y1;
             }
             return System.Math.Abs(area / 2);
         }
