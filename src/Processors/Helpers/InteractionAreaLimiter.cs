@@ -95,7 +95,7 @@ namespace ImageGear.ART.Forms.Processors.Helpers
                 // Graphics coordinates are mapped to image space, clamped, and then mapped back,
                 // so the result stays in graphics coordinates.
                 artProcessor.Page.ConvertCoordinates(artProcessor.PageView, artProcessor.PageView.Display, artProcessor.Graphics, ImGearCoordConvModes.ImGear_COORDCONVMODE_GRAPHICSTOIMAGE, all_points);
-                all_points[0] = (ImGearPoint)Evaluate((IImGearPoint)all_points[0]);
+                all_points[0] = (ImGearPoint)Evaluate(all_points[0]);
                 artProcessor.Page.ConvertCoordinates(artProcessor.PageView, artProcessor.PageView.Display, artProcessor.Graphics, ImGearCoordConvModes.ImGear_COORDCONVMODE_IMAGETOGRAPHICS, all_points);
 
                 return new Point(all_points[0].X, all_points[0].Y);
@@ -116,7 +116,7 @@ namespace ImageGear.ART.Forms.Processors.Helpers
                 artProcessor.Page.ConvertCoordinates(artProcessor.PageView, artProcessor.PageView.Display, artProcessor.Graphics, ImGearCoordConvModes.ImGear_COORDCONVMODE_GRAPHICSTOIMAGE, all_points);
 
                 // Points on the image edge, such as X equal to width, count as inside.
-                return ((all_points[0].X >= 0) && (all_points[0].Y >= 0) && (all_points[0].X <= width) && (all_points[0].Y <= height)) ? false : true;
+                return !((all_points[0].X >= 0) && (all_points[0].Y >= 0) && (all_points[0].X <= width) && (all_points[0].Y <= height));
             }                
 
             return false;
