@@ -24,10 +24,8 @@ namespace ImageGear.ART.Forms.Processors.Helpers
 		internal static void Play(String fileName)
 		{
 			//SND_FILENAME - parameter points to the name of a file.
-			int playFlags = SND_FILENAME;
-
 			// The second parameter is just passed on to Win32 PlaySound
-			PlaySound (fileName, 0, playFlags);
+			PlaySound (fileName, 0, SND_FILENAME);
 		}
 	}
 }
