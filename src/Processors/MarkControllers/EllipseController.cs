@@ -17,10 +17,6 @@ namespace ImageGear.ART.Forms.Processors.MarkControllers
         {
             ImGearPoint[] pointArray = ToArray(points);
 
-            // These colors are never used. The mark's colors come from the template.
-            ImGearRGBQuad fillColor = new ImGearRGBQuad(0, 0, 0);
-            ImGearRGBQuad borderColor = new ImGearRGBQuad(255, 255, 0);
-
             // Points (0,0) and (3,2) give a rectangle of 4 by 3, because the +1 counts both end
             // pixels.
             ImGearRectangle rectangle = new ImGearRectangle(Math.Min(pointArray[0].X, pointArray[1].X), Math.Min(pointArray[0].Y, pointArray[1].Y),

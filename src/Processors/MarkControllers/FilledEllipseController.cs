@@ -18,8 +18,6 @@ namespace ImageGear.ART.Forms.Processors.MarkControllers
         public override ImGearARTMark CreateMark(IEnumerable<ImGearPoint> points, ImGearARTFormsCreateMarkData createData)
         {
             ImGearPoint[] pts = ToArray(points);
-            // markColor is never read; the colour comes from the template.
-            ImGearRGBQuad markColor = new ImGearRGBQuad(255, 0, 0);
             // Needs at least two points; fewer throw IndexOutOfRangeException.
             ImGearRectangle r = new ImGearRectangle(Math.Min(pts[0].X, pts[1].X), Math.Min(pts[0].Y, pts[1].Y), Math.Abs(pts[1].X - pts[0].X) + 1, Math.Abs(pts[1].Y - pts[0].Y) + 1);
             ImGearARTFilledEllipse markTemp = (ImGearARTFilledEllipse)createData.Annotator.Templates.FilledEllipse.Clone();

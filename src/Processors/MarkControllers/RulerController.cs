@@ -31,9 +31,6 @@ namespace ImageGear.ART.Forms.Processors.MarkControllers
 		{
 			ImGearPoint[] pointsArray = ToArray(points);
 
-            // This color is never used. The ruler's color comes from the template.
-            ImGearRGBQuad color = new ImGearRGBQuad(255, 255, 0);
-
 			ImGearResolution imageGearResolution;
 			imageGearResolution = new ImGearResolution();
 
