@@ -23,7 +23,7 @@ namespace ImageGear.ART.Forms.Processors.MarkControllers
 
             // The template is cloned so that the annotator's FilledPolygon template keeps its own
             // points.
-            ImGearARTFilledPolygon fp = (ImGearARTFilledPolygon)((ImGearARTMark)createData.Annotator.Templates.FilledPolygon).Clone();
+            ImGearARTFilledPolygon fp = (ImGearARTFilledPolygon)createData.Annotator.Templates.FilledPolygon.Clone();
 
             // Clears the template's points first, so the mark holds exactly the given points, in
             // order.

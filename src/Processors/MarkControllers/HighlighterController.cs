@@ -25,7 +25,7 @@ namespace ImageGear.ART.Forms.Processors.MarkControllers
 
             // The template is cloned so that editing the new mark never alters the annotator's
             // Highlight template.
-            ImGearARTHighlighter highlighter = (ImGearARTHighlighter)((ImGearARTMark)createData.Annotator.Templates.Highlight).Clone();
+            ImGearARTHighlighter highlighter = (ImGearARTHighlighter)createData.Annotator.Templates.Highlight.Clone();
 
             highlighter.X = rectangle.Left;
             highlighter.Width = rectangle.Width;

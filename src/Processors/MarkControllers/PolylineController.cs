@@ -14,7 +14,7 @@ namespace ImageGear.ART.Forms.Processors.MarkControllers
             // the mark itself stores image points.
             ImGearPoint[] devicePoints = GetDevicePoints(createData.Annotator, imagePoints);
 
-            ImGearARTPolyline userPolyline = (ImGearARTPolyline)(createData.Annotator.Templates.Polyline).Clone();
+            ImGearARTPolyline userPolyline = (ImGearARTPolyline)createData.Annotator.Templates.Polyline.Clone();
             // The template clone may already hold points; these are cleared so the mark holds only
             // the clicked points.
             userPolyline.RemovePoints(0, userPolyline.Points.Length);

@@ -30,7 +30,7 @@ namespace ImageGear.ART.Forms.Processors.MarkControllers
 
             // Cloning keeps the shared template unchanged while the new mark receives its own
             // bounds.
-            ImGearARTRichText rectangleMark = (ImGearARTRichText)((ImGearARTMark)createData.Annotator.Templates.RichText).Clone();
+            ImGearARTRichText rectangleMark = (ImGearARTRichText)createData.Annotator.Templates.RichText.Clone();
             rectangleMark.X = rectangle.Left;
             rectangleMark.Width = rectangle.Width;
             rectangleMark.Y = rectangle.Top;
