@@ -20,12 +20,12 @@ namespace ImageGear.ART.Forms.Processors.MarkControllers
             ImGearPoint[] pts = ToArray(points);
             // Needs at least two points; fewer throw IndexOutOfRangeException.
             ImGearRectangle r = new ImGearRectangle(Math.Min(pts[0].X, pts[1].X), Math.Min(pts[0].Y, pts[1].Y), Math.Abs(pts[1].X - pts[0].X) + 1, Math.Abs(pts[1].Y - pts[0].Y) + 1);
-            ImGearARTFilledEllipse markTemp = (ImGearARTFilledEllipse)createData.Annotator.Templates.FilledEllipse.Clone();
-            markTemp.X = r.Left;
-            markTemp.Width = r.Width;
-            markTemp.Y = r.Top;
-            markTemp.Height = r.Height;
-            return markTemp;
+            ImGearARTFilledEllipse filledEllipse = (ImGearARTFilledEllipse)createData.Annotator.Templates.FilledEllipse.Clone();
+            filledEllipse.X = r.Left;
+            filledEllipse.Width = r.Width;
+            filledEllipse.Y = r.Top;
+            filledEllipse.Height = r.Height;
+            return filledEllipse;
         }
 
         /// <summary>

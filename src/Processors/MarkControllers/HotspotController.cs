@@ -47,11 +47,11 @@ namespace ImageGear.ART.Forms.Processors.MarkControllers
         /// </summary>
         public override void UpdateBounds(ImGearARTMark mark, IImGearRectangle newBounds)
         {
-            ImGearARTHotSpot rect = (ImGearARTHotSpot)mark;
-            rect.X = newBounds.Left;
-            rect.Y = newBounds.Top;
-            rect.Width = newBounds.Width;
-            rect.Height = newBounds.Height;
+            ImGearARTHotSpot spot = (ImGearARTHotSpot)mark;
+            spot.X = newBounds.Left;
+            spot.Y = newBounds.Top;
+            spot.Width = newBounds.Width;
+            spot.Height = newBounds.Height;
         }
 
         #endregion

@@ -34,11 +34,11 @@ namespace ImageGear.ART.Forms.Processors.MarkControllers
         /// </summary>
         public override void UpdateBounds(ImGearARTMark mark, IImGearRectangle newBounds)
         {
-            ImGearARTRedaction rect = (ImGearARTRedaction)mark;
-            rect.X = newBounds.Left;
-            rect.Y = newBounds.Top;
-            rect.Width = newBounds.Width;
-            rect.Height = newBounds.Height;
+            ImGearARTRedaction redaction = (ImGearARTRedaction)mark;
+            redaction.X = newBounds.Left;
+            redaction.Y = newBounds.Top;
+            redaction.Width = newBounds.Width;
+            redaction.Height = newBounds.Height;
         }
 
         #endregion

@@ -30,14 +30,14 @@ namespace ImageGear.ART.Forms.Processors.MarkControllers
 
             // Cloning keeps the shared template unchanged while the new mark receives its own
             // bounds.
-            ImGearARTRichText rectangleMark = (ImGearARTRichText)createData.Annotator.Templates.RichText.Clone();
-            rectangleMark.X = rectangle.Left;
-            rectangleMark.Width = rectangle.Width;
-            rectangleMark.Y = rectangle.Top;
-            rectangleMark.Height = rectangle.Height;
+            ImGearARTRichText richText = (ImGearARTRichText)createData.Annotator.Templates.RichText.Clone();
+            richText.X = rectangle.Left;
+            richText.Width = rectangle.Width;
+            richText.Y = rectangle.Top;
+            richText.Height = rectangle.Height;
             // Orientation follows the page, so text on a rotated page still reads horizontally.
-            rectangleMark.Orientation = ImGearARTFormsRectangleController.GetHorizontalOrientation(createData.Annotator.Page.Orientation.Value);
-            return rectangleMark;
+            richText.Orientation = ImGearARTFormsRectangleController.GetHorizontalOrientation(createData.Annotator.Page.Orientation.Value);
+            return richText;
         }
 
         /// <summary>

@@ -27,14 +27,14 @@ namespace ImageGear.ART.Forms.Processors.MarkControllers
 				Math.Abs(imageGearPoints[1].Y - imageGearPoints[0].Y) + 1);
 				
 			// Create new ImGearARTTextFromFile object
-			ImGearARTTextFromFile markController 
+			ImGearARTTextFromFile textFromFile 
 				= (ImGearARTTextFromFile)createData.Annotator.Templates.TextFromFile.Clone();
-			markController.X = bounds.Left;
-			markController.Width = bounds.Width;
-			markController.Y = bounds.Top;
-			markController.Height = bounds.Height;
+			textFromFile.X = bounds.Left;
+			textFromFile.Width = bounds.Width;
+			textFromFile.Y = bounds.Top;
+			textFromFile.Height = bounds.Height;
 			
-			return markController;
+			return textFromFile;
 		}
 
 		public override void UpdateBounds(
@@ -43,12 +43,12 @@ namespace ImageGear.ART.Forms.Processors.MarkControllers
 		{
 			// This cast throws InvalidCastException unless the controller is used only for
 			// text-from-file marks.
-			ImGearARTTextFromFile markController
+			ImGearARTTextFromFile textFromFile
 				= (ImGearARTTextFromFile)mark;
-			markController.X = newBounds.Left;
-			markController.Y = newBounds.Top;
-			markController.Width = newBounds.Width;
-			markController.Height = newBounds.Height;
+			textFromFile.X = newBounds.Left;
+			textFromFile.Y = newBounds.Top;
+			textFromFile.Width = newBounds.Width;
+			textFromFile.Height = newBounds.Height;
 		}
 		#endregion
 	}
