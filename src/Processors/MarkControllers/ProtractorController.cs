@@ -26,7 +26,7 @@ namespace ImageGear.ART.Forms.Processors.MarkControllers
       ImGearPoint[] polyPoints = ImGearARTFormsMarkController.ToArray(points);
       // A preview needs at least one segment, so a lone first click draws nothing.
       if (polyPoints.Length >= 2)
-        DrawPolyline(previewData.Graphics, previewData.Annotator, ImGearARTFormsMarkController.ToArray(points));
+        DrawPolyline(previewData.Graphics, previewData.Annotator, polyPoints);
     }
 
     public override bool CanCreateMark(IEnumerable<ImGearPoint> points, ImGearARTFormsCreateMarkData createData)
