@@ -26,13 +26,13 @@ namespace ImageGear.ART.Forms.Processors.MarkControllers
 		{
 			var pen = new Pen(MarkColor);
 			var dataPoints = ImGearARTFormsMarkController.ToArray(points);
-			var draw_list = new Point[dataPoints.Length];
+			var drawPoints = new Point[dataPoints.Length];
 			var i = 0;
 			foreach (var pt in dataPoints)
 			{
-				draw_list[i++] = new Point(pt.X, pt.Y);
+				drawPoints[i++] = new Point(pt.X, pt.Y);
 			}
-			previewData.Graphics.DrawLines(pen, draw_list);
+			previewData.Graphics.DrawLines(pen, drawPoints);
 			pen.Dispose();
 		}
 

@@ -16,14 +16,14 @@ namespace ImageGear.ART.Forms.Processors.MarkControllers
 	{
 		public override void Resize(ImGearARTMark mark, ImGearPoint point, ImGearARTFormsMarkControllerData markControllerData)
 		{
-			ImGearARTRuler line = (ImGearARTRuler)mark;
+			ImGearARTRuler ruler = (ImGearARTRuler)mark;
 			if (markControllerData.PointId == 0)
 			{
-				line.StartPoint = point;
+				ruler.StartPoint = point;
 			}
 			if (markControllerData.PointId == 1)
 			{
-				line.EndPoint = point;
+				ruler.EndPoint = point;
 			}
 		}
 
