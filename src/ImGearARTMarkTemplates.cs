@@ -50,7 +50,7 @@ namespace ImageGear.ART.Forms
 			// TextCallout
 			Callout = new ImGearARTTextCallout (rect, string.Empty,
 				textColor,
-				fontName, fontSize, fsValue, null);
+				fontName, fontSize, fsValue, (ImGearARTCallout)null);
 
 			/* Text time */
 			Stamp = new ImGearARTTextStamp(rect, System.DateTime.Now.ToString(),
