@@ -57,9 +57,7 @@ namespace ImageGear.ART.Forms
         private Dictionary<Button, string> userButtons = new Dictionary<Button, string>();
 
 		/// <summary>
-		/// Current tool. ImGearARTMarkNone means selection mode. This field name hides the Button
-		/// type inside the class, which is why the Button type has to be qualified in places such
-		/// as the cast in button_Click.
+		/// Current tool. ImGearARTMarkNone means selection mode.
 		/// </summary>
 		public ImGearARTMarkType Button = ImGearARTMarkType.ImGearARTMarkNone;
         /// <summary>
